@@ -93,7 +93,7 @@ public class CheckpointSystem : MonoBehaviour
         }
 
         cameraScript.cameraTarget = this.Player.transform;
-        this.Player.GetComponent<PlayerController>().CheckRaycast();
+        playerScript.CheckRaycast();
         cameraScript.ResetPositionToPlayer();
         // Every loop is cancelled before it is restarted. Each one reschedules itself, so skipping
         // a cancel would leave duplicate loops running.
@@ -104,7 +104,7 @@ public class CheckpointSystem : MonoBehaviour
         cameraScript.cameraTarget = this.Player.transform;
         cameraScript.Invoke("CountOffsetAndSpeedNormally", 0);
         cameraScript.Invoke("MoveWithPlayer", 0);
-        this.Player.GetComponent<PlayerController>().ResetThings();
+        this.Player.GetComponent<PhysicsTEST>().ResetThings();
         SoundManager.StopSFX();
         SoundManager.PlaySFX(SoundManager.LoadFromGroup("RespawnSounds"));
     }

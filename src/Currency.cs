@@ -4,10 +4,10 @@ public class Currency : MonoBehaviour {
 	
 		 	 
 	public static Currency instance;
-	UnityEngine.UI.Text gold;
-	UnityEngine.UI.Text coin;
-	UnityEngine.UI.Text key;
-	UnityEngine.UI.Text ticket;
+	public UnityEngine.UI.Text gold;
+	public UnityEngine.UI.Text coin;
+	public UnityEngine.UI.Text key;
+	public UnityEngine.UI.Text ticket;
 	int Gold;
 	int Key ;
 	int Coin;

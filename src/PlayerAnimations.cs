@@ -190,7 +190,7 @@ public class PlayerAnimations : MonoBehaviour {
     /// </summary>
     public void Death()
     {
-        playerEff.StartCoroutine("overEff");
+        playerEff.StartCoroutine("OverEff");
         normalHead = true;
         Head("hurt");
         StartCoroutine("DeathTimer");

@@ -11,7 +11,7 @@ public class Wind : MonoBehaviour {
 	public bool canBlow;
 
 	void Start () {
-		rig = GameObject.Find("PlayerController").GetComponent<Rigidbody2D>();
+		rig = GameObject.Find("PlayerControllerTEST").GetComponent<Rigidbody2D>();
 	}
 	
 	

@@ -165,6 +165,7 @@ namespace UnityEngine
 			foreach (var c in components) if (c is T t && !c.destroyed) return t;
 			return default(T);
 		}
+		public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>()
 		{
 			var all = GetComponentsInChildren<T>();
@@ -173,14 +174,15 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>()
 		{
 			var result = new List<T>();
-			Collect(this, result);
+			Collect(this, result, true);
 			return result.ToArray();
 		}
-		static void Collect<T>(GameObject g, List<T> result)
+		// The object itself first, then its active children.
+		static void Collect<T>(GameObject g, List<T> result, bool self)
 		{
-			if (!g.activeInHierarchy) return;
+			if (!self && !g.activeInHierarchy) return;
 			foreach (var c in g.components) if (c is T t && !c.destroyed) result.Add(t);
-			foreach (var child in g.transform.children.ToList()) Collect(child.gameObject, result);
+			foreach (var child in g.transform.children.ToList()) Collect(child.gameObject, result, false);
 		}
 
 		public void SendMessage(string methodName) { UnityHost.SendMessage(this, methodName, null, false); }

@@ -112,6 +112,13 @@ namespace UnityEngine
 	{
 		public static Vector2 gravity = new Vector2(0, -9.81f);
 		static HashSet<(Collider2D, Collider2D, bool)> contacts = new HashSet<(Collider2D, Collider2D, bool)>();
+		static readonly bool[,] ignored = new bool[32, 32];
+
+		// The project's layer collision matrix.
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		{
+			ignored[layer1, layer2] = ignored[layer2, layer1] = ignore;
+		}
 
 		static List<Collider2D> Colliders()
 		{
@@ -137,7 +144,7 @@ namespace UnityEngine
 				{
 					Collider2D a = cols[i], b = cols[j];
 					Rigidbody2D ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-					if (ra == null && rb == null || ra == rb) continue;
+					if (ra == null && rb == null || ra == rb || ignored[a.gameObject.layer, b.gameObject.layer]) continue;
 					var (amin, amax) = bounds[a]; var (bmin, bmax) = bounds[b];
 					if (amin.x > bmax.x || bmin.x > amax.x || amin.y > bmax.y || bmin.y > amax.y) continue;
 					bool trigger = a.isTrigger || b.isTrigger;

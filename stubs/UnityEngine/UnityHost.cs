@@ -24,6 +24,7 @@ namespace UnityEngine
 
 		static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
 		internal static readonly List<GameObject> Objects = new List<GameObject>();
+		public static IEnumerable<GameObject> AllObjects { get { return Objects.ToList(); } }
 		static readonly List<Behaviour> behaviours = new List<Behaviour>();
 		static bool building;
 		static readonly List<GameObject> built = new List<GameObject>();
@@ -66,6 +67,16 @@ namespace UnityEngine
 			foreach (var g in built.ToList())
 				if (g.activeInHierarchy) foreach (var c in g.components.ToList()) Awaken(c);
 			built.Clear();
+			DestroyDue();
+		}
+
+		static void DestroyDue()
+		{
+			foreach (var d in destroys.Where(d => d.due <= time + 1e-4).ToList())
+			{
+				destroys.Remove(d);
+				DestroyNow(d.target);
+			}
 		}
 
 		internal static void Register(GameObject g)
@@ -304,11 +315,7 @@ namespace UnityEngine
 				if (co.waitingFor != null ? co.waitingFor.done : frame >= co.resumeFrame && time + 1e-4 >= co.resumeTime) Step(co);
 			}
 
-			foreach (var d in destroys.Where(d => d.due <= time + 1e-4).ToList())
-			{
-				destroys.Remove(d);
-				DestroyNow(d.target);
-			}
+			DestroyDue();
 			behaviours.RemoveAll(b => b.destroyed);
 
 			if (pendingLoad != null && pendingLoad.allowSceneActivation)

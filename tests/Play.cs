@@ -1,0 +1,40 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// One game played through the example's commands, quietly, with PlayerPrefs in a temp file.
+public class Play
+{
+	public Play(int scene = 0, string device = "device-1", string prefs = null)
+	{
+		UnityHost.Output = null;
+		UnityHost.PlayerPrefsPath = prefs ?? Path.GetTempFileName();
+		UnityHost.DeviceId = device;
+		Game.Start(scene);
+	}
+
+	public Play Do(params string[] lines)
+	{
+		foreach (var line in lines) Game.Command(line);
+		return this;
+	}
+
+	/// <summary>From the map, signed in, opens level 1's entry and plays it.</summary>
+	public Play ToLevel(bool tutorial = false)
+	{
+		Do("wait 1", "send Level1 OpenLeaderBoards", "wait 0.1", "click PlayButton", "wait 1");
+		if (!tutorial) Do("set Tutorial Tutorial.enabled false");
+		return this;
+	}
+
+	public bool Logged(string text) { return UnityHost.Log.Any(l => l.Contains(text)); }
+	public int Count(string text) { return UnityHost.Log.Count(l => l.Contains(text)); }
+	public GameObject Find(string name) { return Game.Find(name); }
+	public T Get<T>(string name) { return Game.Find(name).GetComponent<T>(); }
+	public string Text(string name) { return Get<UnityEngine.UI.Text>(name).text; }
+	public Vector3 Pos(string name) { return Find(name).transform.position; }
+	public void Clean() { Assert.DoesNotContain(UnityHost.Log, l => l.Contains("Exception:")); }
+}
