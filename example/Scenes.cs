@@ -8,6 +8,7 @@ using UnityEngine.UI;
 public static class Scenes
 {
 	public const int PlayerLayer = 8;
+	const int IgnoreRaycast = 2;
 
 	static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, string tag = null, bool active = true)
 	{
@@ -48,10 +49,11 @@ public static class Scenes
 		var box = Add<BoxCollider2D>(g);
 		box.size = new Vector2(w, h);
 		box.isTrigger = trigger;
+		if (trigger) g.layer = IgnoreRaycast;
 		return g;
 	}
 
-	// The GameSparks object lives in every scene; the first one is kept and later copies remove themselves.
+	// The GameSparks object: kept from the first map on; a later map's copy removes itself.
 	static void Backend()
 	{
 		var gs = Obj("GameSparks");
@@ -245,9 +247,9 @@ public static class Scenes
 
 	static GameObject Zone(string name, float x, float y, string tag) { return Block(name, x, y, 1, 10, tag, true); }
 
+	// The GameSparks object comes from the map, where it is kept; level 1 reads it.
 	public static void Level1()
 	{
-		Backend();
 		var prefabs = Obj("Prefabs", active: false);
 		Block("Ground", 195, -0.5f, 420, 1, "Ground");
 		Block("Ceiling", 195, 60, 420, 1, "Untagged");

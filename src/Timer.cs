@@ -100,7 +100,7 @@ public class Timer : MonoBehaviour
 		// First throws if no target exceeds gameTimer. In the else branch, i is kept.
 		targetTimer = targetTimers.SkipWhile(p => p <= gameTimer).First();
 
-		if(gameTimer == 0){
+		if(gameTimer == 0 || i == 0){
 			i = 0;
 			targetTimer1 = targetTimers[i];
 			targetTimer2 = targetTimers[i + 1];

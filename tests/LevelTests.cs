@@ -6,9 +6,12 @@ using Xunit;
 // Jobs 1 to 16: level 1, reached from the map as a player does.
 public class LevelTests
 {
-	static Play Launched(bool tutorial = false)
+	// In level 1 with the tutorial off, after the player's first landing.
+	static Play Landed()
 	{
-		return new Play().ToLevel(tutorial).Do("send GameGUICanvas StartGame", "wait 2.5");
+		var p = new Play().ToLevel().Do("send GameGUICanvas StartGame");
+		Assert.True(p.Until(() => p.Physics.FirstTimeToGround));
+		return p.Do("wait 0.3");
 	}
 
 	[Fact]
@@ -30,6 +33,154 @@ public class LevelTests
 		p.Do("wait 1.5");
 		Assert.Null(p.Find("crate"));
 		Assert.InRange(p.Pos("Main Camera").x, player.transform.position.x - 4, player.transform.position.x + 4);
+		p.Clean();
+	}
+
+	[Fact]
+	public void ArrowsTiltThePogoAndLandingsBounce()
+	{
+		var p = Landed();
+		Assert.True(p.Logged("music GameMusic"));
+		Assert.NotEqual("0:00.0", p.Text("TimerText"));
+		p.Drop(10, 3).Do("key RightArrow", "wait 0.5");
+		float z = p.Pos("PlayerControllerTEST").x > 0 ? p.Find("PlayerControllerTEST").transform.eulerAngles.z : 0;
+		Assert.InRange(z, 270, 355);
+		p.Do("keyup RightArrow", "wait 1.5");
+		z = p.Find("PlayerControllerTEST").transform.eulerAngles.z;
+		Assert.True(z < 2 || z > 358, "straightened to " + z);
+		Assert.True(p.Count("BOUNCE-") >= 2);
+
+		p.Drop(50, 2).Do("wait 1");
+		Assert.True(p.Logged("sfx BouncePlatform"));
+		Assert.Equal("PlatformForce", p.Get<Animator>("BouncePad").state);
+		Assert.True(p.Get<Rigidbody2D>("PlayerControllerTEST").velocity.y > 11);
+
+		p.Drop(60, 3).Do("wait 0.1");
+		Assert.Equal(-0.1f, p.Find("PlayerControllerTEST").transform.localScale.x, 3);
+		p.Clean();
+	}
+
+	[Fact]
+	public void DoubleJumpFiresAfterEnoughLandings()
+	{
+		var p = Landed().Do("set PlayerControllerTEST PhysicsTEST.pogo 2");
+		Assert.True(p.Until(() => p.Physics.JumpCount <= 0, 15));
+		Assert.Equal(0.3f, p.Get<Image>("SpecialFill").fillAmount, 2);
+		p.Until(() => p.Get<Rigidbody2D>("PlayerControllerTEST").velocity.y < -2);
+		p.Do("key UpArrow", "wait 0.05", "keyup UpArrow");
+		Assert.InRange(p.Get<Rigidbody2D>("PlayerControllerTEST").velocity.y, 6, 9);
+		Assert.Equal(3, p.Physics.JumpCount);
+		p.Clean();
+	}
+
+	[Fact]
+	public void TeleportMovesToWhereTheRayHitsAfterASpecialPickup()
+	{
+		var p = Landed().Do("set PlayerControllerTEST PhysicsTEST.pogo 3");
+		p.Drop(70, 2.5f).Do("wait 0.1");
+		Assert.Equal(59.5f, p.Pos("TeleSprite").y, 1);
+		p.Do("send PlayerControllerTEST DoSpecialJump");
+		Assert.InRange(p.Pos("PlayerControllerTEST").y, 59, 60);
+		Assert.False(p.Find("TeleSprite").activeSelf);
+		p.Clean();
+	}
+
+	[Fact]
+	public void LandingAnglesGiveTheirGrades()
+	{
+		var p = Landed().Do("set PlayerControllerTEST PhysicsTEST.autoRotateEnable false");
+		p.Drop(30, 2, -30).Land();
+		var popup = p.Find("AngleEffect(Clone)");
+		Assert.True(popup.transform.Find("PerfectPopup").gameObject.activeSelf);
+		Assert.True(p.Get<Animator>("Head").GetBool("mad"));
+		Assert.True(p.Logged("PerfectSoundNew_"));
+		p.Do("wait 1.5");
+		Assert.Null(p.Find("AngleEffect(Clone)"));
+
+		p.Drop(40, 2, -10).Land();
+		Assert.True(p.Find("AngleEffect(Clone)").transform.Find("GoodPopup").gameObject.activeSelf);
+		Assert.True(p.Get<Animator>("Head").GetBool("glad"));
+
+		p.Drop(45, 2, -50).Land();
+		Assert.True(p.Get<Animator>("Head").GetBool("annoyed"));
+		Assert.True(p.Get<AngleIndicator>("AngleIndicator").overGlow);
+		Assert.True(p.Get<ParticleSystem>("Stunned").enableEmission);
+		Assert.Equal("Pop out", p.Get<Animator>("RewindButton").state);
+		p.Clean();
+	}
+
+	[Fact]
+	public void BodyHittingTheGroundFailsWithHit()
+	{
+		var p = Landed().Do("set PlayerControllerTEST PhysicsTEST.autoRotateEnable false");
+		p.Drop(30, 4, 100).Do("wait 1");
+		Assert.Equal("Hit", p.Text("ReasonText"));
+		Assert.True(p.Find("PlayerFellGUI").activeSelf);
+		Assert.Null(p.Find("Player").transform.parent);
+		Assert.True(p.Get<Animator>("Head").GetBool("hurt"));
+		Assert.True(p.Logged("GAProgressionStatusFail World: 1 Level: 1 Hit score 0"));
+		p.Do("wait 2");
+		Assert.True(p.Find("DeathBlast").activeSelf);
+		p.Do("wait 2");
+		Assert.True(p.Logged("sfx CharacterCrying"));
+		p.Clean();
+	}
+
+	[Fact]
+	public void CheckpointsRespawnAndRewind()
+	{
+		var p = Landed();
+		p.Drop(20, 3);
+		Assert.True(p.Until(() => p.Logged("sfx CheckPoint"), 0.5f));
+		Assert.False(p.Get<BoxCollider2D>("CheckPoint1").enabled);
+		float saved = p.Get<Timer>("GameGUICanvas").GameTimer;
+		p.Drop(30, 3).Do("wait 2", "key 3", "wait 0.05", "keyup 3");
+		Assert.Equal(20, p.Pos("PlayerControllerTEST").x, 1);
+		Assert.True(p.Get<Timer>("GameGUICanvas").GameTimer > saved + 1);
+
+		p.Do("send GameGUICanvas CheckIfEnoughMoneyForRewind");
+		Assert.Equal("Use 50 coins", p.Text("ConfirmCost"));
+		p.Do("send GameGUICanvas SpecialRewindConfirmation true");
+		Assert.InRange(p.Get<Timer>("GameGUICanvas").GameTimer, saved - 0.02f, saved);
+		Assert.False(p.Find("RewindPopUp").activeSelf);
+
+		p.Drop(30, 3).Do("wait 0.5", "send GameGUICanvas resetPressed", "wait 0.1", "send GameGUICanvas resetNotpressed", "wait 0.05");
+		Assert.Equal(20, p.Pos("PlayerControllerTEST").x, 1);
+
+		p.Do("set PlayerControllerTEST PhysicsTEST.autoRotateEnable false");
+		p.Drop(30, 4, 100).Do("wait 1");
+		Assert.True(p.Find("PlayerFellGUI").activeSelf);
+		p.Do("send GameGUICanvas PressSwipe", "touch 100 100", "wait 0.05", "move 100 200", "lift 100 400", "wait 0.1");
+		Assert.False(p.Find("PlayerFellGUI").activeSelf);
+		Assert.Equal(20, p.Pos("PlayerControllerTEST").x, 1);
+		Assert.Same(p.Find("PlayerControllerTEST").transform, p.Find("Player").transform.parent);
+
+		p.Do("send GameGUICanvas ResetToStart", "wait 0.05");
+		Assert.Equal(0, p.Pos("PlayerControllerTEST").x, 1);
+		Assert.Equal(0, p.Get<Timer>("GameGUICanvas").GameTimer);
+		Assert.True(p.Get<BoxCollider2D>("CheckPoint1").enabled);
+		p.Clean();
+	}
+
+	[Fact]
+	public void GoalShowsTheFinalTimeAndSendsIt()
+	{
+		var p = Landed().Do("wait 1");
+		p.Drop(200, 3).Do("wait 0.1");
+		float time = p.Get<Timer>("GameGUICanvas").GameTimer;
+		Assert.Equal("Check", p.Get<Animator>("Goal").state);
+		Assert.Equal($"0:0{time:F1}", p.Text("FinalTime"));
+		Assert.Equal("0:30.0", p.Text("TargetTime1"));
+		Assert.Equal(new Vector2(0.5f, 0.8f), p.Find("FinalTime").GetComponent<RectTransform>().anchorMin);
+		Assert.True(p.Logged("GAProgressionStatusComplete World: 1 Level: 1"));
+		p.Do("wait 0.5");
+		Assert.True(p.Logged("\"Evnt_lvltime1_time\":" + (int)(float.Parse(p.Text("FinalTime").Substring(2)) * 10)));
+		Assert.Equal(1, p.Count("\"Evnt_exp_amount\":1000"));
+		p.Do("wait 2");
+		Assert.InRange(p.Get<Camera>("Main Camera").orthographicSize, 8, 10);
+		p.Do("click Restart", "wait 0.1");
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.True(p.Find("StartButton").activeSelf);
 		p.Clean();
 	}
 }

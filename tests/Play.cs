@@ -30,11 +30,39 @@ public class Play
 		return this;
 	}
 
+	/// <summary>Runs frames until the condition holds, at most the given seconds; true if it held.</summary>
+	public bool Until(System.Func<bool> condition, float seconds = 10)
+	{
+		for (int i = 0; i < seconds * 60 && !condition(); i++) UnityHost.Frame();
+		return condition();
+	}
+
+	/// <summary>Puts the player at x, y at rest, upright unless a tilt (degrees) is given.</summary>
+	public Play Drop(float x, float y, float tilt = 0)
+	{
+		var player = Find("PlayerControllerTEST");
+		player.transform.position = new Vector3(x, y, 0);
+		player.transform.rotation = Quaternion.Euler(0, 0, tilt);
+		player.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+		return this;
+	}
+
+	/// <summary>Runs until the player's next landing and its bounce have happened.</summary>
+	public Play Land()
+	{
+		int bounces = Count("BOUNCE-");
+		Assert.True(Until(() => Count("BOUNCE-") > bounces, 3), "no landing");
+		return Do("wait 0.2");
+	}
+
+	public PhysicsTEST Physics { get { return Get<PhysicsTEST>("PlayerControllerTEST"); } }
+
 	public bool Logged(string text) { return UnityHost.Log.Any(l => l.Contains(text)); }
 	public int Count(string text) { return UnityHost.Log.Count(l => l.Contains(text)); }
 	public GameObject Find(string name) { return Game.Find(name); }
 	public T Get<T>(string name) { return Game.Find(name).GetComponent<T>(); }
 	public string Text(string name) { return Get<UnityEngine.UI.Text>(name).text; }
 	public Vector3 Pos(string name) { return Find(name).transform.position; }
+	public void Dump(string path = "/tmp/dump.txt") { File.WriteAllLines(path, UnityHost.Log); }
 	public void Clean() { Assert.DoesNotContain(UnityHost.Log, l => l.Contains("Exception:")); }
 }

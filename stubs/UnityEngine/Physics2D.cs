@@ -153,8 +153,9 @@ namespace UnityEngine
 				}
 
 			var stops = new List<Rigidbody2D>();
-			foreach (var pair in now)
+			foreach (var pair in now.ToList())
 			{
+				if (!Live(pair.Item1) || !Live(pair.Item2)) { now.Remove(pair); continue; }
 				string stage = contacts.Contains(pair) ? "Stay2D" : "Enter2D";
 				Send(pair, stage);
 				if (!pair.Item3)
@@ -171,6 +172,9 @@ namespace UnityEngine
 			foreach (var b in bodies) b.resting = false;
 			foreach (var b in stops) { b.velocity = Vector2.zero; b.resting = true; }
 		}
+
+		// A collider turned off by an earlier message of this step sends no more.
+		static bool Live(Collider2D c) { return c.enabled && !c.destroyed && c.gameObject.activeInHierarchy; }
 
 		static void Send((Collider2D, Collider2D, bool) pair, string stage)
 		{
