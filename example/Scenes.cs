@@ -396,6 +396,7 @@ public static class Scenes
 		railTest.speedSmooth = 0.3f; railTest.railSmooth = 0.1f; railTest.groundCheckHeight = 2;
 
 		var tutorial = Add<Tutorial>(Obj("Tutorial", ui));
+		tutorial.angle = 330;
 		tutorial.arrowRight = TutorialSign("ArrowRight", tutorial.gameObject);
 		tutorial.arrowLeft = TutorialSign("ArrowLeft", tutorial.gameObject);
 		tutorial.holdRight = TutorialSign("HoldRight", tutorial.gameObject, "Hold!");
@@ -537,7 +538,7 @@ public static class Scenes
 		lift.endPoint = Obj("ElevatorTop", null, 120, 4);
 		lift.moveAmount = 1; lift.smoothTime = 20; lift.waitTime = 0.5f; lift.duration = 3;
 		var wind = Add<Wind>(Block("WindZone", 135, 5, 10, 10, "Untagged", true));
-		wind.windAmount = 3000; wind.howOften = 1; wind.howLong = 1;
+		wind.windAmount = 300; wind.howOften = 1; wind.howLong = 1;
 		Add<EdgeCollider2D>(Obj("Rail", null, 150, 2, "Rail")).points = new[] { new Vector2(0, 0), new Vector2(20, -1) };
 		Add<CircleCollider2D>(Obj("RailOff", null, 170, 1.2f, "RailOff")).radius = 0.4f;
 		var group = Obj("ParallaxGroup", null, 180, 0);

@@ -150,7 +150,7 @@ public class LevelTests
 		p.Do("set PlayerControllerTEST PhysicsTEST.autoRotateEnable false");
 		p.Drop(30, 4, 100).Do("wait 1");
 		Assert.True(p.Find("PlayerFellGUI").activeSelf);
-		p.Do("send GameGUICanvas PressSwipe", "touch 100 100", "wait 0.05", "move 100 200", "lift 100 400", "wait 0.1");
+		p.Do("send GameGUICanvas PressSwipe", "touch 100 100", "move 100 200", "lift 100 400", "wait 0.1");
 		Assert.False(p.Find("PlayerFellGUI").activeSelf);
 		Assert.Equal(20, p.Pos("PlayerControllerTEST").x, 1);
 		Assert.Same(p.Find("PlayerControllerTEST").transform, p.Find("Player").transform.parent);
@@ -182,5 +182,204 @@ public class LevelTests
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.True(p.Find("StartButton").activeSelf);
 		p.Clean();
+	}
+
+	[Fact]
+	public void CameraFollowsZoomsAndResets()
+	{
+		var p = Landed();
+		p.Drop(10, 3).Do("wait 1.5");
+		Assert.InRange(p.Pos("Main Camera").x, 6, 14);
+		p.Drop(35, 3).Do("wait 2");
+		Assert.Equal(8, p.Get<Camera>("Main Camera").orthographicSize, 1);
+		Assert.Equal(1.6f, p.Find("Sky").transform.localScale.x, 1);
+		p.Drop(10, 3).Do("wait 2");
+		Assert.Equal(5, p.Get<Camera>("Main Camera").orthographicSize, 1);
+		p.Do("set PlayerControllerTEST PhysicsTEST.autoRotateEnable false");
+		p.Drop(25, 4, 100).Do("wait 3");
+		Assert.InRange(p.Pos("Main Camera").x, p.Pos("Head").x - 1, p.Pos("Head").x + 1);
+		p.Do("key 3", "wait 0.05");
+		Assert.Equal(p.Pos("PlayerControllerTEST").x, p.Pos("Main Camera").x, 0);
+		p.Clean();
+	}
+
+	[Fact]
+	public void PauseStopsTimeAndBlocksButtons()
+	{
+		var p = Landed().Do("key 4", "wait 0.1", "keyup 4");
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(p.Find("PauseUI").activeSelf);
+		Assert.False(p.Get<Button>("LeftButton").enabled);
+		Assert.False(p.Get<UnityEngine.EventSystems.EventTrigger>("RightButton").enabled);
+		var at = p.Pos("PlayerControllerTEST");
+		p.Do("wait 1");
+		Assert.Equal(at, p.Pos("PlayerControllerTEST"));
+		p.Do("key 4", "wait 0.1", "keyup 4");
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(p.Find("PauseUI").activeSelf);
+		Assert.True(p.Get<Button>("LeftButton").enabled);
+		p.Clean();
+	}
+
+	[Fact]
+	public void PlatformsAndZonesDoTheirPart()
+	{
+		var p = Landed();
+		p.Until(() => p.Get<Wind>("WindZone").canBlow, 3);
+		p.Drop(135, 8).Do("wait 0.5");
+		Assert.True(p.Get<Rigidbody2D>("PlayerControllerTEST").velocity.x > 1);
+
+		p.Drop(90, 4.5f).Land().Land();
+		Assert.False(p.Get<Rigidbody2D>("FallingPlatform").isKinematic);
+		p.Do("wait 2.5");
+		Assert.False(p.Find("FallingPlatform").activeSelf);
+		p.Do("key 3", "wait 0.05");
+		Assert.True(p.Find("FallingPlatform").activeSelf);
+		Assert.Equal(3, p.Pos("FallingPlatform").y, 2);
+
+		p.Drop(100, 3).Do("wait 1.5");
+		Assert.Equal(3, p.Pos("ClosingWallDoor").y, 1);
+
+		p.Drop(120, 2).Land().Do("wait 1");
+		Assert.True(p.Pos("ElevatingPlatform").y > 1);
+
+		p.Drop(80, 1.5f).Do("wait 0.05");
+		Assert.False(p.Get<BoxCollider2D>("OneSidePlatform").enabled);
+		p.Drop(80, 4.5f).Do("wait 0.05");
+		Assert.True(p.Get<BoxCollider2D>("OneSidePlatform").enabled);
+
+		p.Drop(50, 3).Do("wait 1.5");
+		Assert.True(p.Get<AudioSource>("BouncePad").enabled);
+		Assert.True(p.Logged("sfx loop BounceHumming"));
+
+		p.Drop(180, 3).Do("wait 0.1");
+		Assert.Equal("Null", p.Find("ParallaxGroup").transform.parent.name);
+		p.Clean();
+	}
+
+	[Fact]
+	public void PathGoesBackAndForthOverItsPoints()
+	{
+		var p = new Play().ToLevel();
+		var path = p.Get<PathDefinition>("Path");
+		var walk = path.GetPathsEnumerator();
+		var names = Enumerable.Range(0, 6).Select(i => { walk.MoveNext(); return walk.Current.name; }).ToArray();
+		Assert.Equal(new[] { "PathA", "PathB", "PathC", "PathB", "PathA", "PathB" }, names);
+		Assert.False(path.CheckIsEdge());
+	}
+
+	[Fact]
+	public void RailGrindsAndLetsGoAtTheEnd()
+	{
+		var p = Landed();
+		p.Drop(152, 3).Do("wait 0.6");
+		Assert.True(p.Get<RailCheck>("RailCheck").rail);
+		Assert.True(p.Get<Rigidbody2D>("PlayerControllerTEST").isKinematic);
+		float x = p.Pos("PlayerControllerTEST").x;
+		p.Do("wait 0.5");
+		Assert.True(p.Pos("PlayerControllerTEST").x > x + 0.5f);
+		Assert.True(p.Until(() => !p.Get<RailCheck>("RailCheck").rail, 6));
+		Assert.True(p.Pos("PlayerControllerTEST").x > 165);
+		Assert.False(p.Get<Rigidbody2D>("PlayerControllerTEST").isKinematic);
+		Assert.True(p.Get<Rigidbody2D>("PlayerControllerTEST").velocity.y > 0);
+		p.Clean();
+	}
+
+	[Fact]
+	public void SteepRailLandingFails()
+	{
+		var p = Landed().Do("set PlayerControllerTEST PhysicsTEST.autoRotateEnable false");
+		p.Drop(152, 3, -45).Do("wait 0.6");
+		Assert.Equal("Rail", p.Text("ReasonText"));
+		Assert.True(p.Find("PlayerFellGUI").activeSelf);
+	}
+
+	[Fact]
+	public void TutorialDarkensAndEndsAtTheFirstLanding()
+	{
+		var p = new Play().ToLevel(tutorial: true).Do("send GameGUICanvas StartGame");
+		Assert.True(p.Until(() => p.Get<boxCol>("crate").splode, 4));
+		p.Do("wait 0.5");
+		Assert.True(p.Find("SmoothBlack").activeSelf);
+		Assert.True(p.Get<SmoothBlack>("SmoothBlack").tutorial);
+		Assert.True(Time.timeScale < 1);
+		Assert.True(p.Get<Image>("SmoothBlack").color.a > 0.1f);
+		Assert.True(p.Until(() => Time.timeScale < 0.01f, 5));
+		Assert.True(p.Find("HoldRight").activeSelf);
+		p.Do("send GameGUICanvas rightPressed");
+		Assert.True(p.Until(() => p.Text("HoldRight") == "Release!", 15));
+		p.Do("send GameGUICanvas rightNotpressed");
+		Assert.True(p.Until(() => !p.Get<Tutorial>("Tutorial").enabled, 15));
+		Assert.True(p.Until(() => p.Physics.FirstTimeToGround, 10));
+		p.Do("wait 0.1");
+		Assert.False(p.Find("SmoothBlack").activeSelf);
+		Assert.Equal(1, Time.timeScale);
+		p.Clean();
+	}
+
+	[Fact]
+	public void HardHitsLeaveDustThatClearsItself()
+	{
+		var p = Landed().Do("set PlayerControllerTEST PhysicsTEST.autoRotateEnable false");
+		p.Drop(25, 20, 100).Do("wait 2.5");
+		Assert.NotEmpty(GameObject.FindGameObjectsWithTag("DustHit"));
+		Assert.True(p.Logged("DeadPogoToGround"));
+		p.Do("wait 3");
+		Assert.Empty(GameObject.FindGameObjectsWithTag("DustHit"));
+		p.Clean();
+	}
+
+	[Fact]
+	public void BackgroundIsDayOrNightThroughout()
+	{
+		var p = new Play().ToLevel();
+		bool night = p.Get<SpriteRenderer>("Sky").sprite.name == "sky_night";
+		Assert.Equal(night ? "moon" : "sun", p.Get<SpriteRenderer>("SkyObject").sprite.name);
+		Assert.Equal(night, p.Find("Stars").activeSelf);
+		Assert.Equal(!night, p.Find("SmallClouds").activeSelf);
+		string hills = p.Get<SpriteRenderer>("Hills").sprite.name;
+		Assert.StartsWith(night ? "hills_night" : "hills_day", hills);
+		Assert.Equal(hills.Last() - '0', PlayerPrefs.GetInt("rndExceptBg1"));
+		p.Clean();
+	}
+
+	[Fact]
+	public void CornerButtonsTiltAndSwipe()
+	{
+		var p = Landed();
+		p.Drop(10, 3).Do("send GameGUICanvas rightPressed", "wait 0.5");
+		Assert.InRange(p.Find("PlayerControllerTEST").transform.eulerAngles.z, 270, 355);
+		p.Do("send GameGUICanvas rightNotpressed", "send GameGUICanvas rightSwipePressed", "touch 100 500", "move 100 400", "lift 100 300", "wait 0.05");
+		Assert.True(p.Logged("rightSwipe"));
+		Assert.False(p.Get<CornerButtons>("GameGUICanvas").ButtonAttributes[3]);
+		p.Clean();
+	}
+
+	[Fact]
+	public void OlderControllerBouncesAndFails()
+	{
+		var p = new Play().ToLevel().Do("set PlayerControllerTEST PlayerController.enabled true", "set PlayerControllerTEST PhysicsTEST.enabled false",
+			"set RailTEST RailTEST.enabled true", "send GameGUICanvas StartGame");
+		var old = p.Get<PlayerController>("PlayerControllerTEST");
+		Assert.True(p.Until(() => old.FirstTimeToGround, 8));
+		p.Do("wait 0.2");
+		Assert.True(p.Get<Rigidbody2D>("PlayerControllerTEST").velocity.y > 3);
+		p.Do("wait 1");
+		p.Drop(20, 3).Do("wait 0.2");
+		Assert.Equal(1, old.CheckPointsPassed);
+		p.Drop(235, 3).Do("wait 0.1");
+		Assert.Equal(0.5f, p.Get<Rigidbody2D>("PlayerControllerTEST").gravityScale);
+		p.Drop(215, 1).Do("wait 0.3");
+		Assert.Equal("Knocking Ground", p.Text("ReasonText"));
+		p.Clean();
+	}
+
+	[Fact]
+	public void OlderControllerFailsPastTheMaxAngle()
+	{
+		var p = new Play().ToLevel().Do("set PlayerControllerTEST PlayerController.enabled true", "set PlayerControllerTEST PhysicsTEST.enabled false", "send GameGUICanvas StartGame");
+		Assert.True(p.Until(() => p.Get<PlayerController>("PlayerControllerTEST").FirstTimeToGround, 8));
+		p.Do("wait 0.5").Drop(30, 2, -60).Do("wait 1");
+		Assert.Equal("Stability", p.Text("ReasonText"));
 	}
 }
