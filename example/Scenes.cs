@@ -135,8 +135,8 @@ public static class Scenes
 		var play = Btn("PlayButton", panel, "Play");
 		Add<FindAPI>(play.gameObject).buutton = play;
 		Btn("ClosePanel", panel, "X");
-		int[,] entries = { { 1, 1, 1 }, { 2, 2, 1 }, { 3, 1, 20 } };
-		for (int i = 0; i < 3; i++)
+		int[,] entries = { { 1, 1, 1 }, { 2, 2, 1 }, { 3, 1, 20 }, { 4, 1, 1 } };
+		for (int i = 0; i < entries.GetLength(0); i++)
 		{
 			var entry = Add<OpenLevelStart>(Obj("Level" + (i + 1), gui));
 			entry.lvlNum = entries[i, 0]; entry.sceneNum = 1; entry.worldNum = 1;

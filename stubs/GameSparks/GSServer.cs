@@ -222,13 +222,18 @@ namespace GameSparks.Core
 				if (me < 0) return Error("leaderboard", "NO_ENTRY");
 				start = Math.Max(0, Math.Min(me - count / 2, ranked.Count - count));
 			}
-			var data = new List<GSData>();
-			for (int i = start; i < ranked.Count && i < start + count; i++)
+			else start = (int)(request.GetNumber("offset") ?? 0);
+			GSData Entry(int i)
 			{
 				var p = players.First(x => x.id == ranked[i].Key);
-				data.Add(new GSData { ["rank"] = (long)(i + 1), ["userId"] = p.id, ["userName"] = p.displayName, [Field(board)] = ranked[i].Value });
+				return new GSData { ["rank"] = (long)(i + 1), ["userId"] = p.id, ["userName"] = p.displayName, [Field(board)] = ranked[i].Value };
 			}
-			return new GSObject { ["leaderboardShortCode"] = board, ["data"] = data };
+			var reply = new GSObject { ["leaderboardShortCode"] = board };
+			reply["data"] = Enumerable.Range(start, Math.Max(0, Math.Min(count, ranked.Count - start))).Select(Entry).ToList();
+			int first = (int)(request.GetNumber("includeFirst") ?? 0), last = (int)(request.GetNumber("includeLast") ?? 0);
+			if (first > 0) reply["first"] = Enumerable.Range(0, Math.Min(first, ranked.Count)).Select(Entry).ToList();
+			if (last > 0) reply["last"] = Enumerable.Range(Math.Max(0, ranked.Count - last), Math.Min(last, ranked.Count)).Select(Entry).ToList();
+			return reply;
 		}
 
 		static GSObject CreateChallenge(GSRequestData request)
