@@ -114,6 +114,7 @@ public class LevelTests
 	{
 		var p = Landed().Do("set PlayerControllerTEST PhysicsTEST.autoRotateEnable false");
 		p.Drop(30, 4, 100).Do("wait 1");
+		Assert.Equal(0, p.Get<ParticleSystem>("OverEffect").emissionRate);
 		Assert.Equal("Hit", p.Text("ReasonText"));
 		Assert.True(p.Find("PlayerFellGUI").activeSelf);
 		Assert.Null(p.Find("Player").transform.parent);
