@@ -28,7 +28,6 @@ namespace GameSparks.Core
 			return null;
 		}
 		public string GetString(string key) { return this[key] as string; }
-		public bool? GetBoolean(string key) { return this[key] as bool?; }
 		public DateTime? GetDate(string key) { return this[key] is string s && DateTime.TryParse(s, out var d) ? d : (DateTime?)null; }
 		public GSData GetGSData(string key) { return this[key] as GSData; }
 		public List<GSData> GetObjectList(string key) { return (this[key] as IEnumerable)?.OfType<GSData>().ToList(); }
@@ -98,7 +97,6 @@ namespace GameSparks.Core
 	{
 		protected GSData response;
 		public GSTypedResponse(GSData response) { this.response = response ?? new GSData(); }
-		public GSData BaseData { get { return response; } }
 		public bool HasErrors { get { return response.ContainsKey("error"); } }
 		public GSData Errors { get { return response.GetGSData("error"); } }
 		public GSData ScriptData { get { return response.GetGSData("scriptData"); } }
@@ -141,7 +139,4 @@ namespace GameSparks.Core
 	}
 }
 
-namespace GameSparks.Api.Messages
-{
-	public abstract class GSMessage { }
-}
+namespace GameSparks.Api.Messages { }

@@ -18,7 +18,7 @@ namespace UnityEngine
 		public static float fixedDeltaTime = 0.02f;
 	}
 
-	public enum KeyCode { None, LeftArrow, RightArrow, UpArrow, DownArrow, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Escape, Space, Return, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z }
+	public enum KeyCode { None, LeftArrow, RightArrow, UpArrow, Alpha1, Alpha3, Alpha4, Alpha5, Alpha6, Escape, I, K, Y }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public enum RuntimePlatform { WindowsEditor, OSXEditor, LinuxPlayer, Android, IPhonePlayer, WebGLPlayer }
 	public enum LogType { Error, Assert, Warning, Log, Exception }
@@ -41,7 +41,6 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static Touch[] touches { get { return touching ? new[] { touch } : new Touch[0]; } }
-		public static int touchCount { get { return touches.Length; } }
 
 		// Host side: a key pressed now is down in the next frame only; a touch event shows in the
 		// next frame, and a second event for the same finger waits for a frame of its own.

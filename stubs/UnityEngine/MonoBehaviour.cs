@@ -39,7 +39,6 @@ namespace UnityEngine
 			return routine == null ? null : UnityHost.StartCoroutine(this, routine, methodName);
 		}
 		public void StopCoroutine(string methodName) { UnityHost.StopCoroutines(this, methodName); }
-		public void StopAllCoroutines() { UnityHost.StopCoroutines(this, null); }
 	}
 
 	public class YieldInstruction { }
