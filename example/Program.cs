@@ -100,7 +100,7 @@ public static class Game
 		if (int.TryParse(arg, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) value = i;
 		else if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) value = f;
 		else if (bool.TryParse(arg, out bool b)) value = b;
-		else if (Find(arg) != null) value = Find(arg);
+		else if (Find(arg) is GameObject g2) value = g2;
 		g.SendMessage(method, value);
 	}
 

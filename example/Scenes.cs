@@ -320,7 +320,6 @@ public static class Scenes
 			if (name == "PogoBody") Add<PogoStickSound>(part);
 		}
 		foreach (var glow in new[] { "GlowFront", "GlowBack" }) Add<SpriteRenderer>(Obj(glow, body, 0, 1.2f, "Glow")).enabled = false;
-		foreach (var g in new[] { pc, body }.Concat(body.GetComponentsInChildren<Transform>().Select(t => t.gameObject))) g.layer = PlayerLayer;
 		pc.GetComponentsInChildren<Transform>().ToList().ForEach(t => t.gameObject.layer = PlayerLayer);
 
 		var indicator = Obj("AngleIndicator", pc);
@@ -374,23 +373,13 @@ public static class Scenes
 		special.flashTime = 0.5f;
 		special.specialIndicatorFill = Add<Image>(Obj("SpecialFill", Obj("SpecialIndicator", ui)));
 
-		var rail = Obj("RailCheck");
-		rail.layer = PlayerLayer;
-		Add<Rigidbody2D>(rail).isKinematic = true;
-		var railFoot = Add<CircleCollider2D>(rail);
-		railFoot.radius = 0.3f; railFoot.isTrigger = true;
-		var railCheck = Add<RailCheck>(rail);
+		var railCheck = Add<RailCheck>(RailFoot("RailCheck"));
 		railCheck.playerC = pc; railCheck.pointPosition = railPoint;
 		railCheck.offsetY = 0.3f; railCheck.railOffY = 300; railCheck.railOffX = 200; railCheck.railSmooth = 0.1f;
 		railCheck.groundCheckHeight = 2; railCheck.maxAngle = 30; railCheck.accFactor = 1; railCheck.decFactor = 1;
 		railCheck.startSpeedFactor = 1; railCheck.minSpeed = 2; railCheck.maxSpeed = 10;
 		railCheck.speedCurveX = Line(0, 1, 1, 1); railCheck.speedCurveY = Line(0, 1, 1, 1); railCheck.railCurve = Line(0, 1, 1, 1);
-		var oldRail = Obj("RailTEST");
-		oldRail.layer = PlayerLayer;
-		Add<Rigidbody2D>(oldRail).isKinematic = true;
-		var oldRailFoot = Add<CircleCollider2D>(oldRail);
-		oldRailFoot.radius = 0.3f; oldRailFoot.isTrigger = true;
-		var railTest = Add<RailTEST>(oldRail);
+		var railTest = Add<RailTEST>(RailFoot("RailTEST"));
 		railTest.enabled = false;
 		railTest.playerC = pc; railTest.offsetY = 0.3f; railTest.railOffY = 300; railTest.railOffX = 200; railTest.railMaxSpeed = 8;
 		railTest.speedSmooth = 0.3f; railTest.railSmooth = 0.1f; railTest.groundCheckHeight = 2;
@@ -408,6 +397,17 @@ public static class Scenes
 		black.tutorialMaxDarkness = 0.6f; black.tutorialSmoothFactor = 2;
 
 		Platforms();
+	}
+
+	// A rail checker's own kinematic body with a small trigger at the player's foot.
+	static GameObject RailFoot(string name)
+	{
+		var g = Obj(name);
+		g.layer = PlayerLayer;
+		Add<Rigidbody2D>(g).isKinematic = true;
+		var foot = Add<CircleCollider2D>(g);
+		foot.radius = 0.3f; foot.isTrigger = true;
+		return g;
 	}
 
 	static GameObject TutorialSign(string name, GameObject parent, string text = null)

@@ -43,7 +43,7 @@ public class LevelTests
 		Assert.True(p.Logged("music GameMusic"));
 		Assert.NotEqual("0:00.0", p.Text("TimerText"));
 		p.Drop(10, 3).Do("key RightArrow", "wait 0.5");
-		float z = p.Pos("PlayerControllerTEST").x > 0 ? p.Find("PlayerControllerTEST").transform.eulerAngles.z : 0;
+		float z = p.Find("PlayerControllerTEST").transform.eulerAngles.z;
 		Assert.InRange(z, 270, 355);
 		p.Do("keyup RightArrow", "wait 1.5");
 		z = p.Find("PlayerControllerTEST").transform.eulerAngles.z;

@@ -63,6 +63,5 @@ public class Play
 	public T Get<T>(string name) { return Game.Find(name).GetComponent<T>(); }
 	public string Text(string name) { return Get<UnityEngine.UI.Text>(name).text; }
 	public Vector3 Pos(string name) { return Find(name).transform.position; }
-	public void Dump(string path = "/tmp/dump.txt") { File.WriteAllLines(path, UnityHost.Log); }
 	public void Clean() { Assert.DoesNotContain(UnityHost.Log, l => l.Contains("Exception:")); }
 }

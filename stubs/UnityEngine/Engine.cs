@@ -33,7 +33,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), pressed = new HashSet<KeyCode>();
-		static bool touching, touchEnds;
+		static bool touching;
 		static TouchPhase? pendingPhase;
 		static Touch touch;
 
@@ -81,8 +81,8 @@ namespace UnityEngine
 		public static event LogCallback logMessageReceived;
 		internal static void ClearLogHandlers() { logMessageReceived = null; }
 		internal static void Raise(string message, string trace, LogType type) { logMessageReceived?.Invoke(message, trace, type); }
-		public static void LoadLevel(int index) { UnityHost.RequestLoad(index, false); }
-		public static AsyncOperation LoadLevelAsync(int index) { return UnityHost.RequestLoad(index, true); }
+		public static void LoadLevel(int index) { UnityHost.RequestLoad(index); }
+		public static AsyncOperation LoadLevelAsync(int index) { return UnityHost.RequestLoad(index); }
 		public static void Quit() { UnityHost.QuitRequested = true; }
 	}
 

@@ -139,11 +139,12 @@ namespace UnityEngine
 			var cols = Colliders();
 			var now = new HashSet<(Collider2D, Collider2D, bool)>();
 			var bounds = cols.ToDictionary(c => c, c => { c.Bounds(out var mn, out var mx); return (mn, mx); });
+			var attached = cols.ToDictionary(c => c, c => c.attachedRigidbody);
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++)
 				{
 					Collider2D a = cols[i], b = cols[j];
-					Rigidbody2D ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+					Rigidbody2D ra = attached[a], rb = attached[b];
 					if (ra == null && rb == null || ra == rb || ignored[a.gameObject.layer, b.gameObject.layer]) continue;
 					var (amin, amax) = bounds[a]; var (bmin, bmax) = bounds[b];
 					if (amin.x > bmax.x || bmin.x > amax.x || amin.y > bmax.y || bmin.y > amax.y) continue;

@@ -104,19 +104,18 @@ namespace UnityEngine
 
 		internal static void ComponentAdded(Component c)
 		{
-			if (c is Behaviour b) behaviours.Add(b);
 			if (!building && c.gameObject.activeInHierarchy) Awaken(c);
 		}
 
 		static void Awaken(Component c)
 		{
-			if (c is Behaviour b && !behaviours.Contains(b)) behaviours.Add(b);
 			c.OnActivated();
 			if (c is Behaviour beh)
 			{
 				if (!beh.awoken)
 				{
 					beh.awoken = true;
+					behaviours.Add(beh);
 					Call(beh, "Awake");
 				}
 				if (beh.enabled && !beh.destroyed && beh.gameObject.activeInHierarchy) Call(beh, "OnEnable");
@@ -340,7 +339,7 @@ namespace UnityEngine
 			for (int i = 0; i < n && !QuitRequested; i++) Frame();
 		}
 
-		internal static AsyncOperation RequestLoad(int scene, bool async)
+		internal static AsyncOperation RequestLoad(int scene)
 		{
 			pendingLoad = new AsyncOperation { scene = scene };
 			return pendingLoad;
