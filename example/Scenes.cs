@@ -76,7 +76,7 @@ public static class Scenes
 		board.onLoad = true;
 		board.leaderObj = board.gameObject;
 		board.leaderText = Add<Text>(board.gameObject);
-		simple.amb_testBox2 = Obj("AMB TestBox2", gs);
+		simple.amb_testBox2 = Obj("AMB TestBox2", gs, active: false);
 		Add<amb_levelTIme>(simple.amb_testBox2).LogTime = Label("AMB LevelTime", simple.amb_testBox2);
 		simple.amb_testTextObj = Obj("AMB TestText", gs);
 		simple.amb_testText = Add<Text>(simple.amb_testTextObj);

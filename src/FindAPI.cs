@@ -138,7 +138,7 @@ public class FindAPI : MonoBehaviour {
 			buutton.onClick.RemoveListener(action5);
 		}
 		//if the required ammount of levels is reached, ticket is subtracted and map is loaded
-		else if((minLvl <= GSsimple.instance.expLvl && onClick != 2 && minTicket <= GSsimple.instance.virtualGoods[0]) && !GSsimple.instance.challenged && !GSsimple.instance.challenge && GSsimple.instance.loggedIn)
+		else if((minLvl <= GSsimple.instance.expLvl && onClick != 2 && minTicket <= GSsimple.instance.virtualGoods[0]) && (!GSsimple.instance.challenged || GSchallenge.instance.receivedLevel == lvlnum) && !GSsimple.instance.challenge && GSsimple.instance.loggedIn)
 		{
 			onClick = 2;
 			errorMsgON = false;
@@ -147,6 +147,7 @@ public class FindAPI : MonoBehaviour {
 			//turn off if active
 			buutton.onClick.RemoveListener(action3);
 			buutton.onClick.RemoveListener(action4);
+			buutton.onClick.RemoveListener(action6);
 			//analytics track start level resource
 			buutton.onClick.AddListener(action7);
 		}

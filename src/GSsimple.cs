@@ -1285,6 +1285,7 @@ public class GSsimple : MonoBehaviour
                                 {
                                     Debug.LogWarning("Logged in as " + _user);
                                     Debug.LogWarning("Request update by AMB_Login()");
+                                    RequestUpdate();
                                     usernameHolder.text = "Logged in as " + responseee.DisplayName;
                                     user = responseee.DisplayName;
                                     amb_start.SetActive(false);
@@ -1365,6 +1366,7 @@ public class GSsimple : MonoBehaviour
             {
                 Debug.LogWarning("Logged in as " + response.DisplayName);
                 Debug.LogWarning("Request update by Login()");
+                RequestUpdate();
                 usernameHolder.text = "Logged in as " + response.DisplayName;
                 loggedIn = true;
                 amb_status = 1;

@@ -119,6 +119,26 @@ public class MapSwipe : MonoBehaviour {
             case TouchPhase.Ended:
                 swipe = false;
                 Invoke("ResetToOriginalRotation", 0.0f);
+
+                float swipeTime = Time.time - startTime;
+                Vector2 swipeMove = touch.position - startPos;
+                if ((couldBeSwipe) && (swipeTime < maxSwipeTime) && (swipeMove.magnitude > minSwipeDist))
+                {
+                    if (Mathf.Abs(swipeMove.x) > Mathf.Abs(swipeMove.y))
+                    {
+                        if (swipeMove.x < 0)
+                            ChangeWorldMap(1, 2);
+                        else
+                            ChangeWorldMap(-1, 1);
+                    }
+                    else
+                    {
+                        if (swipeMove.y > 0)
+                            ChangeWorldMap(1, 4);
+                        else
+                            ChangeWorldMap(-1, 3);
+                    }
+                }
                 break;
         }
 

@@ -118,12 +118,15 @@ public class MapTests
 		Assert.True(p.Logged("\"challengeShortCode\":\"chall_lvl1\""));
 		Assert.True(p.Logged("Challenge time send to Bob!"));
 
-		p.Do("click Map", "wait 1.5", "device bob", "send GameSparks Login", "wait 0.5", "send Level1 OpenLeaderBoards", "wait 0.1");
+		p.Do("click Map", "wait 1.5", "device bob", "send GameSparks Login", "wait 0.5");
 		p.Do("key Y", "wait 0.1", "keyup Y", "wait 0.3");
 		Assert.True(GS.challenged);
 		Assert.Equal(1, GSchallenge.instance.receivedLevel);
 		Assert.True(GSchallenge.instance.receivedTime > 0);
-		p.Do("click PlayButton", "wait 1");
+		p.Do("send Level4 OpenLeaderBoards", "wait 0.1", "click PlayButton", "wait 0.5");
+		Assert.Equal("Wrong level, your challenge map is 1", p.Text("Error!"));
+		Assert.Equal(0, Application.loadedLevel);
+		p.Do("send Level1 OpenLeaderBoards", "wait 0.1", "click PlayButton", "wait 1");
 		Assert.True(GS.runningChallenged);
 		FinishLevel(p);
 		Assert.True(p.Logged("Challenge completed!"));
@@ -132,16 +135,6 @@ public class MapTests
 		p.Do("send GameSparks ChallengedUser Nobody", "send GameSparks StartChallenge", "wait 0.2");
 		Assert.True(p.Logged("challenge reset, invalid user search data"));
 		p.Clean();
-	}
-
-	[Fact]
-	public void ChallengedPlayerIsHeldToTheChallengeLevel()
-	{
-		var p = new Play().Do("wait 1", "set GameSparks GSsimple.challenged true", "set GameSparks GSchallenge.receivedLevel 1");
-		p.Do("send Level4 OpenLeaderBoards", "wait 0.1", "click PlayButton", "wait 0.1");
-		Assert.Equal("Wrong level, your challenge map is 1", p.Text("Error!"));
-		p.Do("wait 1");
-		Assert.Equal(0, Application.loadedLevel);
 	}
 
 	[Fact]
@@ -186,7 +179,12 @@ public class MapTests
 		Assert.NotEqual(Quaternion.identity, p.Find("Map").transform.rotation);
 		p.Do("lift 300 150", "wait 3");
 		Assert.Equal(Quaternion.identity, p.Find("Map").transform.rotation);
-		Assert.NotNull(p.Find("World1(Clone)"));
+		Assert.Null(p.Find("World2(Clone)"));
+		p.Do("send Map SwipePress", "touch 300 100", "move 100 100", "lift 100 100", "wait 0.3");
+		Assert.True(p.Pos("World2(Clone)").x > 0);
+		p.Do("wait 3");
+		Assert.True(p.Pos("World2(Clone)").magnitude < 0.05f);
+		Assert.Null(p.Find("World1(Clone)"));
 
 		Assert.NotEqual("Default", p.Get<Animator>("whole_crate").state);
 		p.Do("send PlayLabel MovedPosition");
@@ -268,7 +266,6 @@ public class MapTests
 		Assert.True(GS.loggedIn);
 		Assert.Equal("Logged in as Alice", p.Text("Username"));
 		Assert.False(p.Find("AMB Start").activeSelf);
-		p.Do("key I", "wait 0.3", "keyup I");
 		Assert.Equal(15, GS.virtualGoods[0]);
 		FinishLevel(p);
 		Assert.True(p.Find("AMB TestBox2").activeSelf);
