@@ -16,6 +16,7 @@ public static class Program
 		string line;
 		while (!UnityHost.QuitRequested && (line = Console.ReadLine()) != null)
 			Game.Command(line);
+		PlayerPrefs.Save();
 	}
 }
 

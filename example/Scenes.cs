@@ -355,6 +355,9 @@ public static class Scenes
 		physics.speedCurveX = Line(0, 0, 0.9f, 1); physics.speedCurveY = Line(0, 1, 0.9f, 0.4f);
 		physics.fallCurve = Line(0, 0, 0.1f, 1); physics.momentumCurve = Line(0, 0.2f, 1, 0.2f);
 		physics.pumpCurve = Line(0, 0, 1, 1);
+		physics.mirrorCurveBack = Line(0, 0.2f, 1, 0.6f); physics.mirrorCurveForward = Line(0, 0.1f, 1, 0.4f);
+		physics.angleCurveStability = Line(0, 0, 1, 0.8f); physics.speedStabilityCurve = Line(0, 0, 10, 1);
+		physics.groundAngleCurve = Line(0, 0, 1, 1);
 		physics.rotRateE = 1; physics.rotModE = 100; physics.autoRotModE = 60; physics.rotAccelE = 5; physics.rotDecelE = 5;
 		physics.autoRotDecelE = 5; physics.autoRotAccelE = 3; physics.speedStartSpeedE = 0.3f; physics.autoRotateStartTimeE = -0.2f;
 		physics.autoRotateStartSpeed = 0.2f;
@@ -375,7 +378,7 @@ public static class Scenes
 
 		var railCheck = Add<RailCheck>(RailFoot("RailCheck"));
 		railCheck.playerC = pc; railCheck.pointPosition = railPoint;
-		railCheck.offsetY = 0.3f; railCheck.railOffY = 300; railCheck.railOffX = 200; railCheck.railSmooth = 0.1f;
+		railCheck.offsetY = 0.4f; railCheck.railOffY = 300; railCheck.railOffX = 200; railCheck.railSmooth = 0.1f;
 		railCheck.groundCheckHeight = 2; railCheck.maxAngle = 30; railCheck.accFactor = 1; railCheck.decFactor = 1;
 		railCheck.startSpeedFactor = 1; railCheck.minSpeed = 2; railCheck.maxSpeed = 10;
 		railCheck.speedCurveX = Line(0, 1, 1, 1); railCheck.speedCurveY = Line(0, 1, 1, 1); railCheck.railCurve = Line(0, 1, 1, 1);
@@ -552,5 +555,6 @@ public static class Scenes
 		Zone("WallJumpArea", 225, 5, "WallJump");
 		Add<GravityScale>(Zone("GravityZone", 235, 5, "GravityChangeZone")).gravityScale = 0.5f;
 		Zone("SuperJumpPickup", 245, 5, "SuperJump");
+		Add<EdgeCollider2D>(Obj("Slope", null, 255, 2, "Ground")).points = new[] { new Vector2(0, 0), new Vector2(6, -2) };
 	}
 }

@@ -55,6 +55,13 @@ public class LevelTests
 		Assert.Equal("PlatformForce", p.Get<Animator>("BouncePad").state);
 		Assert.True(p.Get<Rigidbody2D>("PlayerControllerTEST").velocity.y > 11);
 
+		// The same tilted landing on flat ground and on the slope: the slope adds its ground angle
+		// term along the bounce.
+		p.Do("set PlayerControllerTEST PhysicsTEST.autoRotateEnable false");
+		float flat = p.Drop(30, 3, -20).Land().BounceX();
+		float slope = p.Drop(258, 4, -20).Land().BounceX();
+		Assert.True(slope > flat + 0.1f, flat + " then " + slope);
+
 		p.Drop(60, 3).Do("wait 0.1");
 		Assert.Equal(-0.1f, p.Find("PlayerControllerTEST").transform.localScale.x, 3);
 		p.Clean();
@@ -283,6 +290,10 @@ public class LevelTests
 		Assert.True(p.Pos("PlayerControllerTEST").x > 165);
 		Assert.False(p.Get<Rigidbody2D>("PlayerControllerTEST").isKinematic);
 		Assert.True(p.Get<Rigidbody2D>("PlayerControllerTEST").velocity.y > 0);
+		int bounces = p.Count("BOUNCE-");
+		p.Do("wait 2");
+		Assert.False(p.Logged("GAProgressionStatusFail"));
+		Assert.True(p.Count("BOUNCE-") > bounces);
 		p.Clean();
 	}
 
@@ -293,6 +304,7 @@ public class LevelTests
 		p.Drop(152, 3, -45).Do("wait 0.6");
 		Assert.Equal("Rail", p.Text("ReasonText"));
 		Assert.True(p.Find("PlayerFellGUI").activeSelf);
+		Assert.Equal(1, p.Count("GAProgressionStatusFail"));
 	}
 
 	[Fact]

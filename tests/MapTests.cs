@@ -217,8 +217,9 @@ public class MapTests
 		Assert.Equal("Time left:\n2d 3h", p.Text("PogoUpgradeTimer"));
 		p.Do("send StoreCanvas SkipTimerWithDiamonds", "wait 1");
 		Assert.Equal("Upgrade Completed", p.Text("PogoUpgradeTimer"));
-		p.Do("send Pogo2Button MakeButtonChosen", "send StoreCanvas EquipPogo");
-		Assert.Equal(1, PlayerPrefs.GetInt("Pogo2Chosen"));
+		p.Do("send Pogo2Button MakeButtonChosen", "send StoreCanvas EquipPogo", "send MapGUICanvas QuitGame");
+		p = new Play(prefs: prefs).Do("wait 0.5", "send Pogo2Button StartWhenClicked");
+		Assert.True(p.Get<PogoAttributesGUI>("Pogo2Button").isChosen);
 		p.Do("send BuyCoinsCanvas SetBuyCoinsPopUp");
 		Assert.True(p.Find("BuyCoinsPopUp").activeSelf);
 		p.Do("send BuyCoinsCanvas IsBuyingCoins false");

@@ -55,6 +55,13 @@ public class Play
 		return Do("wait 0.2");
 	}
 
+	/// <summary>The x of the last bounce's target velocity, before momentum and pump.</summary>
+	public float BounceX()
+	{
+		string line = UnityHost.Log.Last(l => l.Contains("BOUNCE- newVelocity: "));
+		return float.Parse(line.Split('(', ',')[1], System.Globalization.CultureInfo.InvariantCulture);
+	}
+
 	public PhysicsTEST Physics { get { return Get<PhysicsTEST>("PlayerControllerTEST"); } }
 
 	public bool Logged(string text) { return UnityHost.Log.Any(l => l.Contains(text)); }

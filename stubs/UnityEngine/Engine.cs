@@ -83,7 +83,8 @@ namespace UnityEngine
 		internal static void Raise(string message, string trace, LogType type) { logMessageReceived?.Invoke(message, trace, type); }
 		public static void LoadLevel(int index) { UnityHost.RequestLoad(index); }
 		public static AsyncOperation LoadLevelAsync(int index) { return UnityHost.RequestLoad(index); }
-		public static void Quit() { UnityHost.QuitRequested = true; }
+		// Unity writes PlayerPrefs when the application quits.
+		public static void Quit() { UnityHost.QuitRequested = true; PlayerPrefs.Save(); }
 	}
 
 	public static class Debug

@@ -148,6 +148,7 @@ namespace UnityEngine
 					if (ra == null && rb == null || ra == rb || ignored[a.gameObject.layer, b.gameObject.layer]) continue;
 					var (amin, amax) = bounds[a]; var (bmin, bmax) = bounds[b];
 					if (amin.x > bmax.x || bmin.x > amax.x || amin.y > bmax.y || bmin.y > amax.y) continue;
+					if (!a.Closed && !Crosses(a, bmin, bmax) || !b.Closed && !Crosses(b, amin, amax)) continue;
 					bool trigger = a.isTrigger || b.isTrigger;
 					if (!trigger && !(ra != null && ra.Dynamic) && !(rb != null && rb.Dynamic)) continue;
 					now.Add((a, b, trigger));
@@ -172,6 +173,26 @@ namespace UnityEngine
 			contacts = now;
 			foreach (var b in bodies) b.resting = false;
 			foreach (var b in stops) { b.velocity = Vector2.zero; b.resting = true; }
+		}
+
+		// An edge collider touches only along its segments: the other's bounds must cross one.
+		static bool Crosses(Collider2D edge, Vector2 min, Vector2 max)
+		{
+			var pts = edge.Outline();
+			for (int i = 0; i + 1 < pts.Count; i++)
+			{
+				Vector2 p = pts[i], d = pts[i + 1] - p;
+				float t0 = 0, t1 = 1;
+				float[] dir = { -d.x, d.x, -d.y, d.y }, room = { p.x - min.x, max.x - p.x, p.y - min.y, max.y - p.y };
+				for (int k = 0; k < 4 && t0 <= t1; k++)
+				{
+					if (dir[k] == 0) { if (room[k] < 0) t1 = -1; continue; }
+					float r = room[k] / dir[k];
+					if (dir[k] < 0) t0 = Math.Max(t0, r); else t1 = Math.Min(t1, r);
+				}
+				if (t0 <= t1) return true;
+			}
+			return false;
 		}
 
 		// A collider turned off by an earlier message of this step sends no more.
