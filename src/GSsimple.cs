@@ -1187,17 +1187,27 @@ public class GSsimple : MonoBehaviour
         });
     }
 
+    string Password() //Made at random once for this install and kept in PlayerPrefs, so knowing a device id or a name is not enough to log in
+    {
+        if (!PlayerPrefs.HasKey("password"))
+        {
+            PlayerPrefs.SetString("password", Guid.NewGuid().ToString("N"));
+            PlayerPrefs.Save();
+        }
+        return PlayerPrefs.GetString("password");
+    }
+
     public void Login() //Login based on unique device identifier, backup is to register that and login if not found
     {
         user = SystemInfo.deviceUniqueIdentifier;
         if (user != string.Empty)
         {
             Debug.Log("Logging in...");
-            new AuthenticationRequest().SetUserName(user).SetPassword("password").Send((response) =>
+            new AuthenticationRequest().SetUserName(user).SetPassword(Password()).Send((response) =>
             {
                 if (response.HasErrors)
                 {
-                    new RegistrationRequest().SetDisplayName("").SetUserName(user).SetPassword("password").Send((responsee) =>
+                    new RegistrationRequest().SetDisplayName("").SetUserName(user).SetPassword(Password()).Send((responsee) =>
                     {
                         if (responsee.HasErrors)
                         {
@@ -1206,7 +1216,7 @@ public class GSsimple : MonoBehaviour
                         else
                         {
                             Debug.LogWarning("Registered username " + user);
-                            new AuthenticationRequest().SetUserName(SystemInfo.deviceUniqueIdentifier).SetPassword("password").Send((responseee) =>
+                            new AuthenticationRequest().SetUserName(SystemInfo.deviceUniqueIdentifier).SetPassword(Password()).Send((responseee) =>
                             {
                                 if (!responseee.HasErrors)
                                 {
@@ -1260,12 +1270,12 @@ public class GSsimple : MonoBehaviour
         user = amb_testingS + SystemInfo.deviceUniqueIdentifier;
         if (user != string.Empty)
         {
-            new AuthenticationRequest().SetUserName(user).SetPassword("password").Send((response) =>
+            new AuthenticationRequest().SetUserName(user).SetPassword(Password()).Send((response) =>
             {
                 if (response.HasErrors)
                 {
                     amb_signin.text = "Creating a new account...";
-                    new RegistrationRequest().SetDisplayName(_user).SetUserName(user).SetPassword("password").Send((responsee) =>
+                    new RegistrationRequest().SetDisplayName(_user).SetUserName(user).SetPassword(Password()).Send((responsee) =>
                     {
                         if (responsee.HasErrors)
                         {
@@ -1275,7 +1285,7 @@ public class GSsimple : MonoBehaviour
                         else
                         {
                             Debug.LogWarning("Registered username " + user);
-                            new AuthenticationRequest().SetUserName(user).SetPassword("password").Send((responseee) =>
+                            new AuthenticationRequest().SetUserName(user).SetPassword(Password()).Send((responseee) =>
                             {
                                 if (responseee.HasErrors)
                                 {
@@ -1317,11 +1327,11 @@ public class GSsimple : MonoBehaviour
     {
         if (_user != string.Empty)
         {
-            new AuthenticationRequest().SetUserName(_user).SetPassword("password").Send((response) =>
+            new AuthenticationRequest().SetUserName(_user).SetPassword(Password()).Send((response) =>
             {
                 if (response.HasErrors)
                 {
-                    new RegistrationRequest().SetDisplayName(_user).SetUserName(_user).SetPassword("password").Send((responsee) =>
+                    new RegistrationRequest().SetDisplayName(_user).SetUserName(_user).SetPassword(Password()).Send((responsee) =>
                     {
                         if (responsee.HasErrors)
                         {
@@ -1332,7 +1342,7 @@ public class GSsimple : MonoBehaviour
                         else
                         {
                             Debug.LogWarning("Registered username " + _user);
-                            new AuthenticationRequest().SetUserName(_user).SetPassword("password").Send((responseee) =>
+                            new AuthenticationRequest().SetUserName(_user).SetPassword(Password()).Send((responseee) =>
                             {
                                 if (!responseee.HasErrors)
                                 {
@@ -1356,7 +1366,7 @@ public class GSsimple : MonoBehaviour
     public void AMB_Signin() //Used incase of player returning to the site after finish
     {
         user = amb_testingS + SystemInfo.deviceUniqueIdentifier;
-        new AuthenticationRequest().SetUserName(user).SetPassword("password").Send((response) =>
+        new AuthenticationRequest().SetUserName(user).SetPassword(Password()).Send((response) =>
         {
             if (response.HasErrors)
             {

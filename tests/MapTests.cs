@@ -40,6 +40,13 @@ public class MapTests
 		p.Do("device device-1", "send GameSparks Login", "wait 0.5");
 		Assert.Equal(2, p.Count("Registered username"));
 		Assert.Equal("Logged in as Alice", p.Text("Username"));
+
+		// Another install knows the device id, but not this install's password.
+		string password = PlayerPrefs.GetString("password");
+		PlayerPrefs.SetString("password", "another install");
+		p.Do("send GameSparks Login", "wait 0.5");
+		Assert.True(p.Logged("Error logging in! device-1"));
+		PlayerPrefs.SetString("password", password);
 		p.Clean();
 	}
 
@@ -287,6 +294,14 @@ public class MapTests
 		Assert.True(GS.amb_testTime > 3);
 		p.Do("send GameSparks AMB_TestSubmit Zed", "wait 0.5");
 		Assert.Equal("Time submitted!", p.Text("AMB TestText"));
+
+		// A name taken on another install is refused here.
+		string password = PlayerPrefs.GetString("password");
+		PlayerPrefs.SetString("password", "another install");
+		p.Do("send GameSparks AMB_TestSubmit Mia", "wait 0.5");
+		PlayerPrefs.SetString("password", password);
+		p.Do("send GameSparks AMB_TestSubmit Mia", "wait 0.5");
+		Assert.Equal("Error making a new account! Try again", p.Text("AMB TestText"));
 		p.Do("click Restart", "wait 0.1");
 		FinishLevel(p, 1);
 		Assert.Contains("<b><color=silver><---\t \tYOU\t \t0:", p.Text("AMB TopList"));

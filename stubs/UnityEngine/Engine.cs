@@ -125,6 +125,9 @@ namespace UnityEngine
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out var v) && int.TryParse(v, out int i) ? i : defaultValue; }
 		public static void SetInt(string key, int value) { Values[key] = value.ToString(CultureInfo.InvariantCulture); }
+		public static bool HasKey(string key) { return Values.ContainsKey(key); }
+		public static string GetString(string key) { return Values.TryGetValue(key, out var v) ? v : ""; }
+		public static void SetString(string key, string value) { Values[key] = value; }
 		public static void Save() { File.WriteAllLines(UnityHost.PlayerPrefsPath, Values.Select(p => p.Key + "\t" + p.Value)); }
 	}
 
