@@ -32,6 +32,7 @@ public class AngleIndicator : MonoBehaviour
     public float puffTime;
 
     public bool overGlow;
+    bool overGlowShown;
 
     public float hitDelay;
     public float hitFreeze;
@@ -118,12 +119,16 @@ public class AngleIndicator : MonoBehaviour
             }
         }
 
-        // Runs every frame and overrides the colour and visibility PowerJump sets, so overGlow
-        // wins.
-        for (int i = 0;i < glow.Length; i++)
+        // While overGlow is set, and once more when it clears, this overrides the colour and
+        // visibility PowerJump sets, so overGlow wins; at other times the jump glow stays.
+        if (overGlow || overGlowShown)
         {
-            glow[i].GetComponent<SpriteRenderer>().enabled = overGlow;
-            glow[i].GetComponent<SpriteRenderer>().color = overColor;
+            for (int i = 0;i < glow.Length; i++)
+            {
+                glow[i].GetComponent<SpriteRenderer>().enabled = overGlow;
+                glow[i].GetComponent<SpriteRenderer>().color = overColor;
+            }
+            overGlowShown = overGlow;
         }
 
        
@@ -313,8 +318,9 @@ public class AngleIndicator : MonoBehaviour
 
     public void Hit(Vector2 col)
     {
-        Instantiate(hitEffect, col, Quaternion.identity);
-        // Spawns a hit effect at the contact point and briefly slows time.
+        // Spawns a hit effect at the contact point and briefly slows time. The source is kept
+        // inactive since Start, so the copy is switched on.
+        (Instantiate(hitEffect, col, Quaternion.identity) as GameObject).SetActive(true);
         StartCoroutine("HitFreeze");
 
     }

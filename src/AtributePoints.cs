@@ -158,6 +158,7 @@ public class AtributePoints : MonoBehaviour
         {
             //Poistetaan sessiossa valittu attribuutti piste
             savedUsedAttributePoints -= 1;
+            maxUsableAtributePoints += 1;
 
             //Lisätään pogoPoints pisteisiin poistettu attribPunkti
             PogoPoints.GetComponent<ControlPogoPoints>().unUsedPoints += 1;

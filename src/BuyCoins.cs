@@ -44,8 +44,7 @@ public class BuyCoins : MonoBehaviour
         BuyCoinsPopUp.SetActive(false);
         NoGoldPopUp.SetActive(false);
 
-        // Looked up only once, so after a scene change this may point to a destroyed canvas or
-        // stay null.
+        // Looked up again whenever the popup opens, since this object outlives the scene's canvas.
         GameGUIController = GameObject.Find("GameGUICanvas");
     }
 
@@ -62,6 +61,7 @@ public class BuyCoins : MonoBehaviour
         BuyCoinsText.GetComponent<Text>().text = "Use 100 gold touch buy the missing 1000 coins";
         CoinsCostText.GetComponent<Text>().text = "Use 100 gold" ;
         BuyCoinsPopUp.SetActive(true);
+        GameGUIController = GameObject.Find("GameGUICanvas");
     }
 
     // Methods called from button panel

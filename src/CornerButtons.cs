@@ -82,10 +82,11 @@ public class CornerButtons : MonoBehaviour, IEventSystemHandler
 
     void SwipeVertical(string whichButton)
     {
-        // Only phones read a live touch. On other platforms the public touch field keeps whatever
-        // was assigned to it.
+        // Only phones read a live touch, and wait while no finger is down. On other platforms the
+        // public touch field keeps whatever was assigned to it.
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
         {
+            if (Input.touches.Length == 0) return;
             touch = Input.touches[0];
         }
         switch (touch.phase)

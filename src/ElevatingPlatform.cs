@@ -38,14 +38,14 @@ public class ElevatingPlatform : MonoBehaviour
             {
                 // The target is always moveAmount below the current position, so the platform
                 // chases a target that moves every frame.
-                transform.position = Vector3.SmoothDamp(transform.position, new Vector3(transform.position.x, transform.position.y - moveAmount, transform.position.y), ref curVelocity, smoothTime * Time.deltaTime);
+                transform.position = Vector3.SmoothDamp(transform.position, new Vector3(transform.position.x, transform.position.y - moveAmount, transform.position.z), ref curVelocity, smoothTime * Time.deltaTime);
             }
         }
     }
 
     void movePlatform()
     {
-        transform.position = Vector3.SmoothDamp(transform.position, new Vector3(transform.position.x, transform.position.y + moveAmount, transform.position.y), ref curVelocity, smoothTime * Time.deltaTime);
+        transform.position = Vector3.SmoothDamp(transform.position, new Vector3(transform.position.x, transform.position.y + moveAmount, transform.position.z), ref curVelocity, smoothTime * Time.deltaTime);
     }
 
     public void resetPos()

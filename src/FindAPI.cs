@@ -142,6 +142,10 @@ public class FindAPI : MonoBehaviour {
 		{
 			onClick = 2;
 			errorMsgON = false;
+			//taken off first, so a listener from the logged-out state is not left or added twice
+			buutton.onClick.RemoveListener(action2);
+			buutton.onClick.RemoveListener(action5);
+			buutton.onClick.RemoveListener(action7);
 			buutton.onClick.AddListener(action);
 			buutton.onClick.AddListener(action2);
 			//turn off if active
@@ -162,6 +166,7 @@ public class FindAPI : MonoBehaviour {
 			//turn off if active
 			buutton.onClick.RemoveListener(action3);
 			buutton.onClick.RemoveListener(action5);
+			buutton.onClick.RemoveListener(action6);
 
 			buutton.onClick.RemoveListener(action7);
 			buutton.onClick.AddListener(action4);
@@ -177,6 +182,7 @@ public class FindAPI : MonoBehaviour {
 			//turn off if active
 			buutton.onClick.RemoveListener(action4);
 			buutton.onClick.RemoveListener(action5);
+			buutton.onClick.RemoveListener(action6);
 
 			buutton.onClick.RemoveListener(action7);
 			buutton.onClick.AddListener(action3);

@@ -202,8 +202,7 @@ public class GSchallenge : MonoBehaviour {
 	public void Challenged()
 	{
 		Debug.LogWarning("Requesting challenge...");
-			// Only the level-1 query asks for 100 entries. The later queries ask for 1, so they
-			// only look at the first instance.
+			// Each level's query asks for up to 100 running instances.
 			new ListChallengeRequest().SetShortCode("chall_lvl1").SetState("RUNNING").SetEntryCount(100).Send((response) =>
 			{
 				if (response.HasErrors) 
@@ -234,8 +233,6 @@ public class GSchallenge : MonoBehaviour {
 							{
 								Debug.LogWarning(jsonParse["player1"].ToString().TrimStart(GSsimple.instance.removeChars).TrimEnd(GSsimple.instance.removeChars));
 								receivedTime = int.Parse(jsonParse["player1"].ToString().TrimStart(GSsimple.instance.removeChars).TrimEnd(GSsimple.instance.removeChars));
-								// Only this branch sets receivedLevel from the data. The later
-								// branches keep whatever value it held before.
 								receivedLevel = int.Parse(jsonParse["level"].ToString().TrimStart(GSsimple.instance.removeChars).TrimEnd(GSsimple.instance.removeChars));	
 							}
 							
@@ -246,7 +243,7 @@ public class GSchallenge : MonoBehaviour {
 				
 					if(!GSsimple.instance.challenged)
 					{
-						new ListChallengeRequest().SetShortCode("chall_lvl2").SetState("RUNNING").SetEntryCount(1).Send((responsee) =>
+						new ListChallengeRequest().SetShortCode("chall_lvl2").SetState("RUNNING").SetEntryCount(100).Send((responsee) =>
 						{
 							if (responsee.HasErrors) 
 							{
@@ -272,6 +269,7 @@ public class GSchallenge : MonoBehaviour {
 											{
 												Debug.LogWarning(jsonParse["player1"].ToString().TrimStart(GSsimple.instance.removeChars).TrimEnd(GSsimple.instance.removeChars));
 												receivedTime = int.Parse(jsonParse["player1"].ToString().TrimStart(GSsimple.instance.removeChars).TrimEnd(GSsimple.instance.removeChars));	
+												receivedLevel = int.Parse(jsonParse["level"].ToString().TrimStart(GSsimple.instance.removeChars).TrimEnd(GSsimple.instance.removeChars));
 											}
 											
 											break;
@@ -280,7 +278,7 @@ public class GSchallenge : MonoBehaviour {
 									}
 									if(!GSsimple.instance.challenged)
 									{
-										new ListChallengeRequest().SetShortCode("chall_lvl3").SetState("RUNNING").SetEntryCount(1).Send((responseee) =>
+										new ListChallengeRequest().SetShortCode("chall_lvl3").SetState("RUNNING").SetEntryCount(100).Send((responseee) =>
 										{
 											if (responseee.HasErrors) 
 											{
@@ -306,6 +304,7 @@ public class GSchallenge : MonoBehaviour {
 															{
 																Debug.LogWarning(jsonParse["player1"].ToString().TrimStart(GSsimple.instance.removeChars).TrimEnd(GSsimple.instance.removeChars));
 																receivedTime = int.Parse(jsonParse["player1"].ToString().TrimStart(GSsimple.instance.removeChars).TrimEnd(GSsimple.instance.removeChars));	
+																receivedLevel = int.Parse(jsonParse["level"].ToString().TrimStart(GSsimple.instance.removeChars).TrimEnd(GSsimple.instance.removeChars));
 															}
 															
 															break;
@@ -314,7 +313,7 @@ public class GSchallenge : MonoBehaviour {
 													}
 													if(!GSsimple.instance.challenged)
 													{
-														new ListChallengeRequest().SetShortCode("chall_lvl4").SetState("RUNNING").SetEntryCount(1).Send((responseeee) =>
+														new ListChallengeRequest().SetShortCode("chall_lvl4").SetState("RUNNING").SetEntryCount(100).Send((responseeee) =>
 														{
 															if (responseeee.HasErrors) 
 															{
@@ -340,6 +339,7 @@ public class GSchallenge : MonoBehaviour {
 																			{
 																				Debug.LogWarning(jsonParse["player1"].ToString().TrimStart(GSsimple.instance.removeChars).TrimEnd(GSsimple.instance.removeChars));
 																				receivedTime = int.Parse(jsonParse["player1"].ToString().TrimStart(GSsimple.instance.removeChars).TrimEnd(GSsimple.instance.removeChars));	
+																				receivedLevel = int.Parse(jsonParse["level"].ToString().TrimStart(GSsimple.instance.removeChars).TrimEnd(GSsimple.instance.removeChars));
 																			}
 																			
 																			break;

@@ -78,8 +78,9 @@ public class GSleaderboard : MonoBehaviour {
 						_time = (_t.Value / 10.0f);
 						min = (int)_time / 60;
 						secs = (int)_time % 60;
-						// Float rounding can make the tenths digit one lower than stored.
-						mills = (int)((_time - (int)_time) * 10);
+						// The tenths digit is read from the stored whole tenths, which float
+						// rounding cannot lower.
+						mills = (int)(_t.Value % 10);
 						string secString;
 						if(secs < 10 && secs >= 0)
 						{
@@ -137,7 +138,7 @@ public class GSleaderboard : MonoBehaviour {
 						_time = (_t.Value / 10.0f);
 						min = (int)_time / 60;
 						secs = (int)_time % 60;
-						mills = (int)((_time - (int)_time) *10);
+						mills = (int)(_t.Value % 10);
 						
 						// The local test time is inserted once, above the first entry that is
 						// slower. It is not shown if no entry is slower.

@@ -116,6 +116,11 @@ public class GSsimple : MonoBehaviour
         Application.logMessageReceived += HandleLog;
     }
 
+    void OnDisable()
+    {
+        Application.logMessageReceived -= HandleLog;
+    }
+
     void HandleLog(string logString, string stackTrace, LogType type) //Used for reading from Debug.Log def runs automatic logging and logging to GCMlog
     {
         if(logString.Contains("GCM"))
@@ -784,7 +789,7 @@ public class GSsimple : MonoBehaviour
         expLvl = 1;
         int milestone = expMilestones[expLvl - 1];
         int i = expLvl - 1;
-        while(tempExp >= milestone)
+        while(tempExp >= milestone && i < expMilestones.Length - 1)
         {
             tempExp -= milestone;
             if(tempExp >= 0)

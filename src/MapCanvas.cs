@@ -96,11 +96,12 @@ public class MapCanvas : MonoBehaviour {
 
     public void SetCurrenciesText()
     {
-        // Steps toward 1259 by 11 and toward the diamond count by 3 on each call; this method is
-        // not rescheduled, so one call moves each value by one step only.
+        // Steps toward 1259 by 11 and toward the diamond count by 3 on each call; it reschedules
+        // itself each frame until the diamonds and coins shown reach their balances.
         currentMedals = Mathf.MoveTowards(currentMedals, 1259, 11);
         MedalsText.GetComponent<UnityEngine.UI.Text>().text = currentMedals.ToString();
         currentDiamonds = Mathf.MoveTowards(currentDiamonds, GSsimple.instance.currency[1], 3);
+        DiamondsText.GetComponent<UnityEngine.UI.Text>().text = currentDiamonds.ToString();
         maxTickets = GSsimple.instance.energyCap;
         currentTickets = GSsimple.instance.virtualGoods[0];
         TicketsText.GetComponent<UnityEngine.UI.Text>().text = (int)currentTickets + "/" + maxTickets;
@@ -108,7 +109,11 @@ public class MapCanvas : MonoBehaviour {
         // is cancelled.
         if (currentTickets < maxTickets && GSsimple.instance.loggedIn)
         {
-            Invoke("SetTicketsTime", 0.2f);
+            // One ticket timer at a time, however often the currencies are shown.
+            if (!IsInvoking("SetTicketsTime"))
+            {
+                Invoke("SetTicketsTime", 0.2f);
+            }
         }
         else
         {
@@ -132,6 +137,13 @@ public class MapCanvas : MonoBehaviour {
         else
         {
             coinCountSpeed = 111;
+        }
+        currentCoins = Mathf.MoveTowards(currentCoins, GSsimple.instance.currency[2], coinCountSpeed);
+        CoinsText.GetComponent<UnityEngine.UI.Text>().text = currentCoins.ToString();
+
+        if (currentDiamonds != GSsimple.instance.currency[1] || currentCoins != GSsimple.instance.currency[2])
+        {
+            Invoke("SetCurrenciesText", Time.deltaTime);
         }
     }
 

@@ -140,6 +140,11 @@ public class MapSwipe : MonoBehaviour {
                     }
                 }
                 break;
+
+            case TouchPhase.Canceled:
+                swipe = false;
+                Invoke("ResetToOriginalRotation", 0.0f);
+                break;
         }
 
         
@@ -232,6 +237,7 @@ public class MapSwipe : MonoBehaviour {
             nextWorldSpawned = true;
         }
 
+        CancelInvoke("MoveWorldToTarget");
         Invoke("MoveWorldToTarget", 0.0f);
         
     }

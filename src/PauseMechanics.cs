@@ -515,11 +515,11 @@ public class PauseMechanics : MonoBehaviour
 
 	public bool SwipeAnywhere()
 	{
-		// On mobile this reads the first touch on every frame, so Input.touches is assumed to be
-		// non-empty while swipe is true. On other platforms the public touch field is used as it
-		// is.
+		// On mobile this reads the first touch on every frame, and waits while no finger is down.
+		// On other platforms the public touch field is used as it is.
 		if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
 		{
+			if (Input.touches.Length == 0) return (false);
 			touch = Input.touches[0];
 		}
 

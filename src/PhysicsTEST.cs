@@ -276,6 +276,8 @@ public class PhysicsTEST : MonoBehaviour {
 
 	private Vector2 rayCastTele(){
 		RaycastHit2D hit = Physics2D.Raycast (transform.position, transform.up, Mathf.Infinity, 3);
+		// With nothing above, the target is where the player already is.
+		if (!hit) hit.point = transform.position;
 		teleSprite.transform.position = hit.point;
 
 		return hit.point;
@@ -289,6 +291,7 @@ public class PhysicsTEST : MonoBehaviour {
 
 		// Any tilt input restarts corTimer, which pauses automatic straightening for correctTime.
 		if (Input.GetKey(KeyCode.LeftArrow) || Input.GetKey(KeyCode.RightArrow) || cornerButtonsScript.ButtonAttributes[0] || cornerButtonsScript.ButtonAttributes[1]) {
+			StopCoroutine ("corTimer");
 			StartCoroutine ("corTimer");
 		}
 		if(!isDead && canMove){
@@ -843,18 +846,18 @@ public class PhysicsTEST : MonoBehaviour {
 	Vector2 hitSpotPrev;
 
 	/// <summary>
-	/// Returns the ground normal below the player. It assumes the ray hits something within
-	/// groundCheckHeight, since it reads hit.transform.
+	/// Returns the ground normal below the player. When the ray hits nothing within
+	/// groundCheckHeight, for example at a platform's edge, the ground counts as flat at the player.
 	/// </summary>
 	Vector2 rayCast(){	
 
 		RaycastHit2D hit = Physics2D.Raycast (rayCastPoint.transform.position, -transform.up, groundCheckHeight, 3);
 
-		aI.anglePosition = hit.point;
+		aI.anglePosition = hit ? hit.point : (Vector2)transform.position;
 
-		hitUp = hit.transform.up;
+		hitUp = hit ? (Vector2)hit.transform.up : Vector2.up;
 
-		return hit.normal;
+		return hit ? hit.normal : Vector2.up;
 	}
 
 	/// <summary>

@@ -264,10 +264,6 @@ public class Player : MonoBehaviour
         
 		if (col.transform.tag == "Ground" || col.transform.tag == "FallingPlatform" || col.transform.tag == "OneSidePlatform" || col.transform.transform.tag == "Bounce")
 		{
-			// Shifts the player 2 units along its own x axis on every physics step it stays in
-			// contact with a surface.
-			transform.Translate (2f, 0, 0);
-
 			// The looping audio plays only while the torso moves faster than 0.1 on either axis,
 			// so a resting body is silent.
 			if (torso.GetComponent<Rigidbody2D> ().velocity.x > .1f || 
@@ -304,8 +300,8 @@ public class Player : MonoBehaviour
         foreach (Rigidbody2D child in children)
         {
 
-            // This test does not depend on child, so the inner loop runs once per rigidbody; with
-            // N parts each part gets its velocity reset and random torque and force N times.
+            // This test does not depend on child, and the inner loops below handle every part, so
+            // the outer loop stops after its first pass.
             if (death)
             {
                 gameObject.transform.parent = null;
@@ -385,7 +381,7 @@ public class Player : MonoBehaviour
                 this.gameObject.GetComponent<PolygonCollider2D>().enabled = true;
 
             }
-            
+            break;
         }
     }
 

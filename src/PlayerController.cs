@@ -208,9 +208,7 @@ public class PlayerController : MonoBehaviour
 		rotDecel = rotDecelE;
 		cTime = cTimeE;
 
-		// This assignment replaces the rotAccelE value set above, so rotAccel starts from
-		// rotAccelWallE until the first resetValues call.
-		rotAccel = rotAccelWallE;
+		rotAccelWall = rotAccelWallE;
 		bounceYWall = bounceYWallE;
 		momentumCarry = momentumCarryE;
 
@@ -297,6 +295,7 @@ public class PlayerController : MonoBehaviour
 		{
 			// cor stays false for correctTime seconds after an arrow press, so auto-correction
 			// waits while the player steers.
+			StopCoroutine("corTimer");
 			StartCoroutine("corTimer");
 		}
 		if (canMove)
@@ -877,8 +876,9 @@ public class PlayerController : MonoBehaviour
 	
 	private Vector2 rayCastTele()
 	{
-		// Without a hit above, both the sprite and the teleport target become the zero vector.
+		// Without a hit above, both the sprite and the teleport target stay where the player is.
 		RaycastHit2D hit = Physics2D.Raycast(rayCastPoint.transform.position, transform.up, Mathf.Infinity, 3);
+		if (!hit) hit.point = transform.position;
 		teleSprite.transform.position = hit.point;
 		
 		return hit.point;

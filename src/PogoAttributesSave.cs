@@ -258,10 +258,10 @@ public class PogoAttributesSave : MonoBehaviour {
 	//Changes the amount of usable points for each pogo by 4 = +4 in the atributes panel, part of the Atribute management menu
 	public void ChangeLevel (Pogo whichPogo)
 	{
-		// Changes only the in-memory pogo; nothing is saved until SavePogoAtributes runs, and
-		// maxUsablePoints is left alone, so the load-time clamp can undo the +4 (for example, 8
-		// usable against a max of 4 becomes 4).
+		// Changes only the in-memory pogo; nothing is saved until SavePogoAtributes runs. The max
+		// rises with the usable points, so the load-time clamp keeps the +4.
 		whichPogo.level ++;
 		whichPogo.usablePoints += 4;
+		whichPogo.maxUsablePoints += 4;
 	}
 }

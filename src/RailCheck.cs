@@ -141,7 +141,7 @@ public class RailCheck : MonoBehaviour
                 // once per release.
                 if (canMove == false)
                 {
-                    firstRailCheck = true;
+                    firstRailCheck = false;
 
                     rig.AddForce(transform.up * railOffY);
                     rig.AddForce(transform.right * railOffX);

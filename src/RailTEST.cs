@@ -113,9 +113,8 @@ public class RailTEST : MonoBehaviour
             t = railMaxSpeed / hitNormal;
         }
 
-        // hitNormal was made positive above, so a negative normal also passes this test and
-        // overwrites t with the product.
-        if (hitNormal > 0)
+        // A normal made positive above keeps its divided target.
+        else if (hitNormal > 0)
         {
             t = railMaxSpeed * hitNormal;
         }

@@ -108,6 +108,9 @@ public class SmoothBlack : MonoBehaviour {
 
     public void RunLerpBlackAlphaTrue()
     {
+        // Reschedules itself every frame until LerpBlackAlpha or timeLerp cancels the Invoke,
+        // which makes it a frame loop. The call is scheduled first, so a cancel below stops it.
+        Invoke("RunLerpBlackAlphaTrue", Time.deltaTime);
         // Keeps timeScale at least 0.1 before fading back, so the time lerp can restart.
         if(Time.timeScale < 0.1f)
         {
@@ -125,9 +128,6 @@ public class SmoothBlack : MonoBehaviour {
             maxDarkness = maxDarknessE;
             smoothFactor = smoothFactorE;
         }
-        // Reschedules itself every frame until LerpBlackAlpha or timeLerp cancels the Invoke,
-        // which makes it a frame loop.
-        Invoke("RunLerpBlackAlphaTrue", Time.deltaTime);
         LerpBlackAlpha(true);
     }
     public void RunLerpBlackAlphaFalse()

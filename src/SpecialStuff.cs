@@ -71,6 +71,7 @@ public class SpecialStuff : MonoBehaviour {
             glowMan(false);
         }
 
+        StopCoroutine("timer");
         StartCoroutine("timer");        
     }
 

@@ -45,7 +45,9 @@ public class LevelTests
 		p.Drop(10, 3).Do("key RightArrow", "wait 0.5");
 		float z = p.Find("PlayerControllerTEST").transform.eulerAngles.z;
 		Assert.InRange(z, 270, 355);
-		p.Do("keyup RightArrow", "wait 1.5");
+		p.Do("keyup RightArrow", "wait 0.2");
+		Assert.Equal(z, p.Find("PlayerControllerTEST").transform.eulerAngles.z, 2);
+		p.Do("wait 1.8");
 		z = p.Find("PlayerControllerTEST").transform.eulerAngles.z;
 		Assert.True(z < 2 || z > 358, "straightened to " + z);
 		Assert.True(p.Count("BOUNCE-") >= 2);
@@ -73,6 +75,7 @@ public class LevelTests
 		var p = Landed().Do("set PlayerControllerTEST PhysicsTEST.pogo 2");
 		Assert.True(p.Until(() => p.Physics.JumpCount <= 0, 15));
 		Assert.Equal(0.3f, p.Get<Image>("SpecialFill").fillAmount, 2);
+		Assert.True(p.Get<SpriteRenderer>("GlowFront").enabled);
 		p.Until(() => p.Get<Rigidbody2D>("PlayerControllerTEST").velocity.y < -2);
 		p.Do("key UpArrow", "wait 0.05", "keyup UpArrow");
 		Assert.InRange(p.Get<Rigidbody2D>("PlayerControllerTEST").velocity.y, 6, 9);
@@ -84,7 +87,12 @@ public class LevelTests
 	public void TeleportMovesToWhereTheRayHitsAfterASpecialPickup()
 	{
 		var p = Landed().Do("set PlayerControllerTEST PhysicsTEST.pogo 3");
-		p.Drop(70, 2.5f).Do("wait 0.1");
+		// Tilted past level, nothing lies along the ray, and the player stays where it is.
+		p.Drop(70, 2.5f).Do("wait 0.1").Drop(20, 10, 95).Do("send PlayerControllerTEST DoSpecialJump");
+		Assert.Equal(3, p.Physics.JumpCount);
+		Assert.Equal(new Vector3(20, 10, 0), p.Pos("PlayerControllerTEST"));
+
+		p.Do("wait 0.1").Drop(70, 2.5f).Do("wait 0.1");
 		Assert.Equal(59.5f, p.Pos("TeleSprite").y, 1);
 		p.Do("send PlayerControllerTEST DoSpecialJump");
 		Assert.InRange(p.Pos("PlayerControllerTEST").y, 59, 60);
@@ -113,6 +121,8 @@ public class LevelTests
 		Assert.True(p.Get<AngleIndicator>("AngleIndicator").overGlow);
 		Assert.True(p.Get<ParticleSystem>("Stunned").enableEmission);
 		Assert.Equal("Pop out", p.Get<Animator>("RewindButton").state);
+
+		p.Drop(92.2f, 4.5f).Land();
 		p.Clean();
 	}
 
@@ -127,6 +137,8 @@ public class LevelTests
 		Assert.Null(p.Find("Player").transform.parent);
 		Assert.True(p.Get<Animator>("Head").GetBool("hurt"));
 		Assert.True(p.Logged("GAProgressionStatusFail World: 1 Level: 1 Hit score 0"));
+		Assert.True(p.Find("HitEffect(Clone)").activeSelf);
+		Assert.All(p.Find("Player").GetComponentsInChildren<Rigidbody2D>(), b => Assert.InRange(b.angularVelocity, -200 * 0.02f, 200 * 0.02f));
 		p.Do("wait 2");
 		Assert.True(p.Find("DeathBlast").activeSelf);
 		p.Do("wait 2");
@@ -158,7 +170,7 @@ public class LevelTests
 		p.Do("set PlayerControllerTEST PhysicsTEST.autoRotateEnable false");
 		p.Drop(30, 4, 100).Do("wait 1");
 		Assert.True(p.Find("PlayerFellGUI").activeSelf);
-		p.Do("send GameGUICanvas PressSwipe", "touch 100 100", "move 100 200", "lift 100 400", "wait 0.1");
+		p.Do("send GameGUICanvas PressSwipe", "wait 0.1", "touch 100 100", "move 100 200", "lift 100 400", "wait 0.1");
 		Assert.False(p.Find("PlayerFellGUI").activeSelf);
 		Assert.Equal(20, p.Pos("PlayerControllerTEST").x, 1);
 		Assert.Same(p.Find("PlayerControllerTEST").transform, p.Find("Player").transform.parent);
@@ -256,6 +268,11 @@ public class LevelTests
 		p.Drop(80, 4.5f).Do("wait 0.05");
 		Assert.True(p.Get<BoxCollider2D>("OneSidePlatform").enabled);
 
+		p.Do("set PlayerControllerTEST PhysicsTEST.autoRotateEnable false");
+		p.Drop(80, 3.35f, 90).Do("wait 0.1");
+		Assert.Equal(Vector3.zero, p.Find("Player").transform.localPosition);
+		p.Do("set PlayerControllerTEST PhysicsTEST.autoRotateEnable true");
+
 		p.Drop(50, 3).Do("wait 1.5");
 		Assert.True(p.Get<AudioSource>("BouncePad").enabled);
 		Assert.True(p.Logged("sfx loop BounceHumming"));
@@ -294,6 +311,12 @@ public class LevelTests
 		p.Do("wait 2");
 		Assert.False(p.Logged("GAProgressionStatusFail"));
 		Assert.True(p.Count("BOUNCE-") > bounces);
+
+		// The next grind follows with the rail camera again: level with the player, ahead of it.
+		p.Drop(152, 3).Do("wait 1.2");
+		Assert.True(p.Get<RailCheck>("RailCheck").rail);
+		Assert.InRange(p.Pos("Main Camera").y, p.Pos("PlayerControllerTEST").y - 0.3f, p.Pos("PlayerControllerTEST").y + 0.3f);
+		Assert.True(p.Pos("Main Camera").x > p.Pos("PlayerControllerTEST").x);
 		p.Clean();
 	}
 
@@ -331,6 +354,24 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void SecondTutorialDarkensFullyForTheLeftTurn()
+	{
+		var p = new Play().ToLevel(tutorial: true).Do("set Tutorial Tutorial.tutorial 2", "send GameGUICanvas StartGame");
+		Assert.True(p.Until(() => p.Get<boxCol>("crate").splode, 4));
+		Assert.True(p.Until(() => Time.timeScale < 0.01f, 5));
+		p.Do("send GameGUICanvas rightPressed");
+		Assert.True(p.Until(() => p.Text("HoldRight") == "Release!", 15));
+		p.Do("send GameGUICanvas rightNotpressed");
+		var black = p.Get<SmoothBlack>("SmoothBlack");
+		Assert.True(p.Until(() => black.disabled3, 5));
+		Assert.True(p.Find("HoldLeft").activeSelf);
+		Assert.True(p.Until(() => Time.timeScale < 0.01f, 5));
+		p.Do("wait 1");
+		Assert.Equal(0.6f, black.LerpTime, 3);
+		p.Clean();
+	}
+
+	[Fact]
 	public void HardHitsLeaveDustThatClearsItself()
 	{
 		var p = Landed().Do("set PlayerControllerTEST PhysicsTEST.autoRotateEnable false");
@@ -362,7 +403,7 @@ public class LevelTests
 		var p = Landed();
 		p.Drop(10, 3).Do("send GameGUICanvas rightPressed", "wait 0.5");
 		Assert.InRange(p.Find("PlayerControllerTEST").transform.eulerAngles.z, 270, 355);
-		p.Do("send GameGUICanvas rightNotpressed", "send GameGUICanvas rightSwipePressed", "touch 100 500", "move 100 400", "lift 100 300", "wait 0.05");
+		p.Do("send GameGUICanvas rightNotpressed", "send GameGUICanvas rightSwipePressed", "wait 0.1", "touch 100 500", "move 100 400", "lift 100 300", "wait 0.05");
 		Assert.True(p.Logged("rightSwipe"));
 		Assert.False(p.Get<CornerButtons>("GameGUICanvas").ButtonAttributes[3]);
 		p.Clean();
@@ -384,6 +425,21 @@ public class LevelTests
 		Assert.Equal(0.5f, p.Get<Rigidbody2D>("PlayerControllerTEST").gravityScale);
 		p.Drop(215, 1).Do("wait 0.3");
 		Assert.Equal("Knocking Ground", p.Text("ReasonText"));
+		p.Clean();
+	}
+
+	[Fact]
+	public void OlderControllerPausesItsCorrectionAndSpeedsUpOnWalls()
+	{
+		var p = new Play().ToLevel().Do("set PlayerControllerTEST PlayerController.enabled true", "set PlayerControllerTEST PhysicsTEST.enabled false", "send GameGUICanvas StartGame");
+		Assert.True(p.Until(() => p.Get<PlayerController>("PlayerControllerTEST").FirstTimeToGround, 8));
+		var player = p.Find("PlayerControllerTEST").transform;
+		p.Do("wait 0.5").Drop(101.2f, 9, 90).Do("wait 0.1", "key LeftArrow", "wait 0.25", "keyup LeftArrow");
+		Assert.True(player.eulerAngles.z > 105, "turned to " + player.eulerAngles.z);
+		p.Drop(10, 8).Do("key RightArrow", "wait 0.4", "keyup RightArrow");
+		float z = player.eulerAngles.z;
+		p.Do("wait 0.2");
+		Assert.Equal(z, player.eulerAngles.z, 2);
 		p.Clean();
 	}
 

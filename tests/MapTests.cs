@@ -47,6 +47,12 @@ public class MapTests
 		p.Do("send GameSparks Login", "wait 0.5");
 		Assert.True(p.Logged("Error logging in! device-1"));
 		PlayerPrefs.SetString("password", password);
+
+		// Back on the map from a level, the map's second GameSparks object is gone and no longer logs in.
+		p.Do("send MapGUICanvas LoadScene 1", "wait 1", "click Map", "wait 1");
+		int logins = p.Count("Logging in...");
+		Debug.Log("GS: Available");
+		Assert.Equal(logins + 1, p.Count("Logging in..."));
 		p.Clean();
 	}
 
@@ -64,6 +70,8 @@ public class MapTests
 		p.Do("send GameSparks Experience 1000", "wait 1");
 		Assert.Equal(3, GS.expLvl);
 		Assert.Equal(500, GS.tempExp);
+		p.Do("send GameSparks Experience 900000", "wait 1");
+		Assert.Equal(GS.expMilestones.Length, GS.expLvl);
 		p.Clean();
 	}
 
@@ -90,6 +98,11 @@ public class MapTests
 		Assert.Equal(14, GS.virtualGoods[0]);
 		Assert.False(p.Find("LoadingImage").activeSelf);
 		p.Clean();
+
+		// A free level opened before the sign-in: one click plays it once.
+		p = new Play().Do("set Level1 OpenLevelStart.minTicket 0", "send Level1 OpenLeaderBoards", "wait 1", "click PlayButton", "wait 1");
+		Assert.Equal(1, p.Count("startLevel World: 1 Level: 1"));
+		Assert.Equal(1, Application.loadedLevel);
 	}
 
 	[Fact]
@@ -98,15 +111,15 @@ public class MapTests
 		var p = new Play().Do("wait 1", "send GameSparks NameChange Alice", "wait 0.2");
 		GS.AddLevelTime(1, 83.5f);
 		p.Do("device bob", "send GameSparks Login", "wait 0.5", "send GameSparks NameChange Bob", "wait 0.2");
-		GS.AddLevelTime(1, 65.5f);
+		GS.AddLevelTime(1, 65.7f);
 		p.ToLevel().Do("wait 1", "key 4", "wait 0.5", "keyup 4");
 		string board = p.Text("PauseLeaderboard");
-		Assert.Contains("<b><color=silver>#1\t \tBob\t \t1:05:5</color></b>", board);
+		Assert.Contains("<b><color=silver>#1\t \tBob\t \t1:05:7</color></b>", board);
 		Assert.Contains("#2\t \tAlice\t \t1:23:5", board);
 
 		p.Do("device carol", "send GameSparks Login", "wait 0.5", "key 4", "wait 0.1", "keyup 4", "key 4", "wait 0.5");
 		board = p.Text("PauseLeaderboard");
-		Assert.StartsWith("#1\t \tBob\t \t1:5:5\n#2\t \tAlice", board);
+		Assert.StartsWith("#1\t \tBob\t \t1:5:7\n#2\t \tAlice", board);
 		p.Clean();
 	}
 
@@ -141,6 +154,27 @@ public class MapTests
 
 		p.Do("send GameSparks ChallengedUser Nobody", "send GameSparks StartChallenge", "wait 0.2");
 		Assert.True(p.Logged("challenge reset, invalid user search data"));
+		p.Clean();
+	}
+
+	[Fact]
+	public void ChallengeOnALaterLevelIsFoundAmongThePlayersOthers()
+	{
+		var p = new Play(device: "carol").Do("wait 1", "send GameSparks NameChange Carol", "wait 0.2");
+		p.Do("device bob", "send GameSparks Login", "wait 0.5", "send GameSparks NameChange Bob", "wait 0.2");
+		foreach (var (user, time) in new[] { ("Carol", 700), ("Bob", 650) })
+		{
+			p.Do("send GameSparks ChallengedUser " + user, "send GameSparks StartChallenge", "wait 0.2");
+			GS.ChangeLevel(2);
+			p.Do("wait 0.1", "send GameSparks SendChallengeTime " + time, "wait 0.3");
+			Assert.True(p.Logged("Challenge time send to " + user + "!"));
+			GS.ChangeLevel(0);
+			p.Do("wait 0.1", "device alice", "send GameSparks Login", "wait 0.5");
+		}
+		p.Do("device bob", "send GameSparks Login", "wait 0.5", "key Y", "wait 0.1", "keyup Y", "wait 0.5");
+		Assert.True(GS.challenged);
+		Assert.Equal(2, GSchallenge.instance.receivedLevel);
+		Assert.Equal(650, GSchallenge.instance.receivedTime);
 		p.Clean();
 	}
 
@@ -181,6 +215,11 @@ public class MapTests
 		Assert.Equal("2h 47m", p.Text("ShieldTimeText"));
 		p.Do("send MapGUICanvas ExitPanel ShopPanel");
 		Assert.False(p.Find("ShopPanel").activeSelf);
+		GS.AddCurrency("gems", 10, "add");
+		GS.AddCurrency("coin", 4, "add");
+		p.Do("wait 0.5", "send StoreCanvas ShutPanel ShopPanel", "wait 1");
+		Assert.Equal("10", p.Text("DiamondsText"));
+		Assert.Equal("4", p.Text("CoinsText"));
 
 		p.Do("send Map SwipePress", "touch 100 100", "move 300 150", "wait 0.2");
 		Assert.NotEqual(Quaternion.identity, p.Find("Map").transform.rotation);
@@ -238,6 +277,13 @@ public class MapTests
 		p = new Play(prefs: prefs).Do("wait 0.5", "send MapGUICanvas OpenPanel SettingsPanel", "wait 0.1");
 		Assert.False(p.Get<Toggle>("MusicToggle").isOn);
 		Assert.Equal("OFF", p.Text("MusicToggleValue"));
+
+		// In a level, closing the buy-coins pop-up brings back the fall screen's swipe.
+		p.ToLevel().Do("send GameGUICanvas SpecialRewindPopUp false");
+		Assert.True(p.Find("BuyCoinsPopUp").activeSelf);
+		Assert.False(p.Find("SwipeText").activeSelf);
+		p.Do("send BuyCoinsCanvas IsBuyingCoins false", "wait 0.6");
+		Assert.True(p.Find("SwipeText").activeSelf);
 		p.Clean();
 	}
 
@@ -261,6 +307,13 @@ public class MapTests
 		p = new Play(prefs: prefs).Do("wait 0.5", "send MapGUICanvas OpenPanel PogoUpgradePanel", "send Pogo1Button MakeButtonChosen");
 		Assert.Equal("2", p.Text("StabilityPoints"));
 		Assert.Equal("/3", p.Text("StabilityMax"));
+
+		// A level-up's four more bolts are still there after a new start.
+		var save = PogoAttributesSave._instance;
+		save.ChangeLevel(save.SuperPogo);
+		save.SavePogoAtributes(save.SuperPogo);
+		p = new Play(prefs: prefs).Do("wait 0.5", "send MapGUICanvas OpenPanel PogoUpgradePanel", "send Pogo1Button MakeButtonChosen");
+		Assert.Equal(5, PogoAttributesSave._instance.SuperPogo.usablePoints);
 		p.Clean();
 	}
 

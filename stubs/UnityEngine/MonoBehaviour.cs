@@ -30,6 +30,7 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { UnityHost.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke(string methodName) { UnityHost.CancelInvokes(this, methodName); }
 		public void CancelInvoke() { UnityHost.CancelInvokes(this, null); }
+		public bool IsInvoking(string methodName) { return UnityHost.IsInvoking(this, methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return UnityHost.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
