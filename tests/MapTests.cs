@@ -42,11 +42,8 @@ public class MapTests
 		Assert.Equal("Logged in as Alice", p.Text("Username"));
 
 		// Another install knows the device id, but not this install's password.
-		string password = PlayerPrefs.GetString("password");
-		PlayerPrefs.SetString("password", "another install");
-		p.Do("send GameSparks Login", "wait 0.5");
+		p.AsOtherInstall("send GameSparks Login", "wait 0.5");
 		Assert.True(p.Logged("Error logging in! device-1"));
-		PlayerPrefs.SetString("password", password);
 
 		// Back on the map from a level, the map's second GameSparks object is gone and no longer logs in.
 		p.Do("send MapGUICanvas LoadScene 1", "wait 1", "click Map", "wait 1");
@@ -349,11 +346,7 @@ public class MapTests
 		Assert.Equal("Time submitted!", p.Text("AMB TestText"));
 
 		// A name taken on another install is refused here.
-		string password = PlayerPrefs.GetString("password");
-		PlayerPrefs.SetString("password", "another install");
-		p.Do("send GameSparks AMB_TestSubmit Mia", "wait 0.5");
-		PlayerPrefs.SetString("password", password);
-		p.Do("send GameSparks AMB_TestSubmit Mia", "wait 0.5");
+		p.AsOtherInstall("send GameSparks AMB_TestSubmit Mia", "wait 0.5").Do("send GameSparks AMB_TestSubmit Mia", "wait 0.5");
 		Assert.Equal("Error making a new account! Try again", p.Text("AMB TestText"));
 		p.Do("click Restart", "wait 0.1");
 		FinishLevel(p, 1);

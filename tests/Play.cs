@@ -22,6 +22,16 @@ public class Play
 		return this;
 	}
 
+	/// <summary>Runs the lines as another install would, with a password of its own.</summary>
+	public Play AsOtherInstall(params string[] lines)
+	{
+		string password = PlayerPrefs.GetString("password");
+		PlayerPrefs.SetString("password", "another install");
+		Do(lines);
+		PlayerPrefs.SetString("password", password);
+		return this;
+	}
+
 	/// <summary>From the map, signed in, opens level 1's entry and plays it.</summary>
 	public Play ToLevel(bool tutorial = false)
 	{
