@@ -36,9 +36,9 @@ public class ElevatingPlatform : MonoBehaviour
         {
             if (transform.position.y > origPos.y)
             {
-                // The target is always moveAmount below the current position, so the platform
-                // chases a target that moves every frame.
-                transform.position = Vector3.SmoothDamp(transform.position, new Vector3(transform.position.x, transform.position.y - moveAmount, transform.position.z), ref curVelocity, smoothTime * Time.deltaTime);
+                // The target is moveAmount below the current position but not below the start, so
+                // the platform chases a target that moves every frame and stops at its start.
+                transform.position = Vector3.SmoothDamp(transform.position, new Vector3(transform.position.x, Mathf.Max(transform.position.y - moveAmount, origPos.y), transform.position.z), ref curVelocity, smoothTime * Time.deltaTime);
             }
         }
     }

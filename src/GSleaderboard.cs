@@ -148,18 +148,17 @@ public class GSleaderboard : MonoBehaviour {
 							min1 = (int)t / 60;
 							secs1 = (int)t % 60;
 							mills1 = (int)((t - (int)t) * 10);
-							boardText += "<b><color=silver><---\t \tYOU\t \t" + min1.ToString() + ":" + secs1.ToString() + ":" + mills1.ToString()+ "</color></b> \n";
+							boardText += "<b><color=silver><---\t \tYOU\t \t" + min1.ToString() + ":" + secs1.ToString("00") + ":" + mills1.ToString()+ "</color></b> \n";
 							_you = true;
                         }
 						
 						if(data.UserId == GSsimple.instance.playerID)
 						{
-								// Seconds are not zero-padded here, so 2:03 appears as 2:3.
-								boardText += "<b><color=silver>#" + data.Rank.ToString() + "\t \t" + data.UserName.ToString() + "\t \t" + min.ToString() + ":" + secs.ToString() + ":" + mills.ToString() + "</color></b> \n";
+								boardText += "<b><color=silver>#" + data.Rank.ToString() + "\t \t" + data.UserName.ToString() + "\t \t" + min.ToString() + ":" + secs.ToString("00") + ":" + mills.ToString() + "</color></b> \n";
 						}
 						else
 						{
-								boardText += "#" + data.Rank.ToString() + "\t \t" + data.UserName.ToString() + "\t \t" + min.ToString() + ":" + secs.ToString() + ":" + mills.ToString() + "\n";
+								boardText += "#" + data.Rank.ToString() + "\t \t" + data.UserName.ToString() + "\t \t" + min.ToString() + ":" + secs.ToString("00") + ":" + mills.ToString() + "\n";
 						}
 						
 					}

@@ -413,7 +413,7 @@ public class GSsimple : MonoBehaviour
 
                 Debug.LogWarning("Checking levels | " + info.ToString());
 
-                for (int i = 1; i < levelsUnlocked.Length; i++)
+                for (int i = 1; i <= levelsUnlocked.Length; i++)
                 {
 
                     if (info["world" + i].Value != string.Empty)
@@ -503,7 +503,7 @@ public class GSsimple : MonoBehaviour
                     if(info["updateMin"].Value != string.Empty)
                     {
                         nextUpdatee = int.Parse(info["updateMin"].ToString().TrimEnd(removeChars).TrimStart(removeChars));
-                        if(nextUpdatee < DateTime.Now.Minute)
+                        if(nextUpdatee < DateTime.Now.Minute || nextUpdatee == DateTime.Now.Minute && DateTime.Now.Second >= 2)
                         {
                             nextUpdate = DateTime.Now.AddHours(1).AddMinutes(-DateTime.Now.Minute + nextUpdatee).AddSeconds(-DateTime.Now.Second + 2);
                         }
@@ -518,7 +518,7 @@ public class GSsimple : MonoBehaviour
                     {
                         Debug.LogWarning("Checking levels");
 
-                        for (int i = 1; i < levelsUnlocked.Length; i++)
+                        for (int i = 1; i <= levelsUnlocked.Length; i++)
                         {
 
                             if (info["world" + i].Value != string.Empty)
@@ -640,7 +640,7 @@ public class GSsimple : MonoBehaviour
             {
                 JSONNode info = JSONNode.Parse(response.ScriptData.JSON);
 
-                for (int i = 1; i < levelsUnlocked.Length; i++)
+                for (int i = 1; i <= levelsUnlocked.Length; i++)
                 {
 
                     if (info["world" + i].Value != string.Empty)

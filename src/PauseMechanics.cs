@@ -453,22 +453,22 @@ public class PauseMechanics : MonoBehaviour
 		// 125.4 - 120 = 5.4.
 		times.visibleMinutes = (int)ChangeToMinutes(GetComponent<Timer>().GameTimer);
 		times.visibleSeconds = ChangeToSeconds(GetComponent<Timer>().GameTimer, times.visibleMinutes);
-		// Seconds below 10 get a leading zero so 65.3 s shows as "1:05.3"; the -0.1 floor lets a
-		// tiny negative remainder from float rounding still be padded.
-		if(times.visibleSeconds < 10 && times.visibleSeconds >= -0.1f)
+		// Seconds that round to below 10 get a leading zero so 65.3 s shows as "1:05.3"; the -0.1
+		// floor lets a tiny negative remainder from float rounding still be padded.
+		if(System.Math.Round(times.visibleSeconds, 1) < 10 && times.visibleSeconds >= -0.1f)
 			FinalTime.GetComponent<Text>().text = times.visibleMinutes + ":0" + times.visibleSeconds.ToString("F1");
 		else
 			FinalTime.GetComponent<Text>().text = times.visibleMinutes + ":" + times.visibleSeconds.ToString("F1");
 
 		times2.visibleMinutes = (int)ChangeToMinutes(GetComponent<Timer>().TargetTimer1);
 		times2.visibleSeconds = ChangeToSeconds(GetComponent<Timer>().TargetTimer1, times2.visibleMinutes);
-		if(times2.visibleSeconds < 10 && times2.visibleSeconds >= -0.1f)
+		if(System.Math.Round(times2.visibleSeconds, 1) < 10 && times2.visibleSeconds >= -0.1f)
 			TargetTime1.GetComponent<Text>().text = times2.visibleMinutes + ":0" + times2.visibleSeconds.ToString("F1");
 		else
 			TargetTime1.GetComponent<Text>().text = times2.visibleMinutes + ":" + times2.visibleSeconds.ToString("F1");
 		times3.visibleMinutes = (int)ChangeToMinutes(GetComponent<Timer>().TargetTimer2);
 		times3.visibleSeconds = ChangeToSeconds(GetComponent<Timer>().TargetTimer2, times3.visibleMinutes);
-		if(times3.visibleSeconds < 10 && times3.visibleSeconds >= -0.1f)
+		if(System.Math.Round(times3.visibleSeconds, 1) < 10 && times3.visibleSeconds >= -0.1f)
 			TargetTime2.GetComponent<Text>().text = times3.visibleMinutes + ":0" + times3.visibleSeconds.ToString("F1");
 		else
 			TargetTime2.GetComponent<Text>().text = times3.visibleMinutes + ":" + times3.visibleSeconds.ToString("F1");

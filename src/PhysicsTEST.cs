@@ -87,7 +87,7 @@ public class PhysicsTEST : MonoBehaviour {
 	bool goalMove;
 
 	Quaternion previousPress;
-	Quaternion currentPress;
+	Quaternion currentPress = Quaternion.identity;
 
 	Vector2 hitUp;
 
@@ -1132,6 +1132,8 @@ public class PhysicsTEST : MonoBehaviour {
 
 	public void CheckRaycast (){
 		RaycastHit2D hit = Physics2D.Raycast (transform.position, -Vector2.up, 1000f, 3);
+		// With no ground below, the camera point stays with the player.
+		if (!hit) hit.point = transform.position;
 		camFollow.position = hit.point;
 	}
 

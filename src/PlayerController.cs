@@ -601,10 +601,10 @@ public class PlayerController : MonoBehaviour
 	//Shoots raycast down to find out the distance between the ground and the player
 	public void CheckRaycast()
 	{
-		// The int 3 is a layer mask for layers 0 and 1. If nothing is hit, hit.point is the zero
-		// vector and the camera point moves to the origin.
+		// The int 3 is a layer mask for layers 0 and 1. If nothing is hit, the camera point stays
+		// with the player.
 		RaycastHit2D hit = Physics2D.Raycast(transform.position, -Vector2.up, 1000f, 3);
-		
+		if (!hit) hit.point = transform.position;
 		camFollow.position = hit.point;
 	}
 
@@ -1251,7 +1251,7 @@ public class PlayerController : MonoBehaviour
 	/// </summary>
 	private void rocketTimes()
 	{
-		if (rig.velocity.x < maxVelRocket && rig.velocity.x > -maxVelRocket || rig.velocity.y < maxVelRocket)
+		if (rig.velocity.x < maxVelRocket && rig.velocity.x > -maxVelRocket && rig.velocity.y < maxVelRocket)
 		{
 			rig.AddForce(transform.up * specialJumpForce);
 		}

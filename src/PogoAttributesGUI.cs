@@ -91,6 +91,8 @@ public class PogoAttributesGUI : MonoBehaviour {
 		//if the button is available to be used
 		if (isOpen) 
 		{
+			// Undoes the grey of a closed pogo.
+			GetComponent<Image>().color = new Color (1, 1, 1, 1);
 			//Change the pogo number text at the top of the pogo attribute menu
 			AllAttributes.GetComponent<ControlPogoPoints>().ChangePogo ();
 			//Get the Level text in the button
@@ -218,7 +220,7 @@ public class PogoAttributesGUI : MonoBehaviour {
 			//set the color to be darker and make clicking impossible
 			GetComponent<Image>().color = new Color (0.4f,0.4f,0.4f, 1);
 			// A closed pogo is dimmed to 40% grey and locked; reopening it needs isOpen set and
-			// ChangeAtributes run again, which restores the sprite but not this color.
+			// ChangeAtributes run again, which restores the sprite and the color.
 			GetComponent<Button>().interactable = false;
 			//since all pogo buttons have not 2 attribute points under its name hid it
 			for (int i =0; i < otherAtributesInButton.Length; i++) 

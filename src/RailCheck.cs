@@ -109,7 +109,7 @@ public class RailCheck : MonoBehaviour
                 Quaternion tmpRot3 = Quaternion.FromToRotation(transform.up, hit.normal) * transform.rotation;
 
                 transform.rotation = tmpRot3;
-                if (Input.GetKey(KeyCode.RightArrow))
+                if (Input.GetKey(KeyCode.LeftArrow))
                 {
 
                 }

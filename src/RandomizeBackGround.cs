@@ -155,7 +155,7 @@ public class RandomizeBackGround : MonoBehaviour {
 			PlayerPrefs.SetInt ("rndExceptBgFar1", rndBgFar);
 			PlayerPrefs.SetInt ("rndExceptBgFar2", rndExceptBgFar1);
         }
-        if (gameObject.tag == "Cloud" || gameObject.tag == "SmallerClouds")
+        if (gameObject.tag == "Cloud")
         {
 			PlayerPrefs.SetInt ("rndExceptClouds1", rndBgClouds);
 			PlayerPrefs.SetInt ("rndExceptClouds2", rndExceptClouds1);

@@ -117,7 +117,7 @@ public class Timer : MonoBehaviour
 		// For example, 75.3 s shows as "1:15.3" and 65.3 s as "1:05.3".
 		visibleMinutes = (int)(gameTimer/60f);
 		visibleSeconds = gameTimer - (visibleMinutes*60);
-				if(visibleSeconds < 10 && visibleSeconds >= 0){
+				if(System.Math.Round(visibleSeconds, 1) < 10 && visibleSeconds >= 0){
 				guiTimer.GetComponent<Text>().text = visibleMinutes.ToString() + ":" + "0" + visibleSeconds.ToString("F1");
 		}
 		else{

@@ -116,7 +116,7 @@ public class MapTests
 
 		p.Do("device carol", "send GameSparks Login", "wait 0.5", "key 4", "wait 0.1", "keyup 4", "key 4", "wait 0.5");
 		board = p.Text("PauseLeaderboard");
-		Assert.StartsWith("#1\t \tBob\t \t1:5:7\n#2\t \tAlice", board);
+		Assert.StartsWith("#1\t \tBob\t \t1:05:7\n#2\t \tAlice", board);
 		p.Clean();
 	}
 
