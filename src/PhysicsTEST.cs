@@ -941,7 +941,7 @@ public class PhysicsTEST : MonoBehaviour {
 				}
 				if (!firstFirstTimeGround) {
 						SoundManager.StopMusic ();
-						SoundManager.PlaySFX("LevelStartHorns", false, 0f, float.MaxValue, float.MaxValue, default(UnityEngine.Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+						SoundManager.PlaySFX("LevelStartHorns");
 						SoundManager.PlayConnection("GameMusic", false, 0);
 						firstFirstTimeGround = true;
 				}
@@ -952,11 +952,11 @@ public class PhysicsTEST : MonoBehaviour {
 
 				Invoke ("CharacterShoutingInAir", 0);
 
-				SoundManager.PlaySFX(SoundManager.LoadFromGroup("PogoSounds"), false, 0f, float.MaxValue, float.MaxValue, default(UnityEngine.Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+				SoundManager.PlaySFX(SoundManager.LoadFromGroup("PogoSounds"));
 				// Range(0, 101) gives 0..100, so randomCryPros is roughly a percent chance.
 				int random = Random.Range (0, 101);
 				if (random <= randomCryPros) {
-						SoundManager.PlaySFX(SoundManager.LoadFromGroup("RandomCry"), false, 0f, float.MaxValue, float.MaxValue, default(UnityEngine.Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+						SoundManager.PlaySFX(SoundManager.LoadFromGroup("RandomCry"));
 				}
 			}
 			if (col.tag == "Bounce") {
@@ -973,7 +973,7 @@ public class PhysicsTEST : MonoBehaviour {
 				col.GetComponent<Animator> ().Play ("PlatformForce");
 				CheckStability (groundAngle);
 		
-				SoundManager.PlaySFX(SoundManager.LoadFromGroup("BouncePlatform"), false, 0f, float.MaxValue, float.MaxValue, default(UnityEngine.Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+				SoundManager.PlaySFX(SoundManager.LoadFromGroup("BouncePlatform"));
 				Bounce (playerAngleDif, groundAngle, hit);
 
 				this.CancelInvoke ("CharacterShoutingInAir");
@@ -983,7 +983,7 @@ public class PhysicsTEST : MonoBehaviour {
 				playerShout = false;
 
 				Invoke ("CharacterShoutingInAir", 0);
-				SoundManager.PlaySFX(SoundManager.LoadFromGroup("PogoSounds"), false, 0f, float.MaxValue, float.MaxValue, default(UnityEngine.Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+				SoundManager.PlaySFX(SoundManager.LoadFromGroup("PogoSounds"));
 			}
 
 			// Touching a Special object fills the special jump, so its use condition holds on the
@@ -1000,7 +1000,7 @@ public class PhysicsTEST : MonoBehaviour {
 				}
 
 			if (col.tag == "CheckPoint") {
-				SoundManager.PlaySFX(SoundManager.LoadFromGroup("CheckPoint"), false, 0f, float.MaxValue, float.MaxValue, default(UnityEngine.Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+				SoundManager.PlaySFX(SoundManager.LoadFromGroup("CheckPoint"));
 				col.GetComponent<Animator> ().Play ("Check");
 				checkpointScript.SaveCheckPoint (col.transform, GameGUI.GetComponent<Timer> ().GameTimer, GameGUI.GetComponent<Timer> ().I);
 				checkPointsPassed++;
@@ -1013,7 +1013,7 @@ public class PhysicsTEST : MonoBehaviour {
 				col.GetComponent<levelEnd> ().Goal ();
 				this.CancelInvoke ("CharacterShoutingInAir");
 						SoundManager.StopMusic ();
-						SoundManager.PlaySFX(SoundManager.LoadFromGroup("Goal"), false, 0f, float.MaxValue, float.MaxValue, default(UnityEngine.Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+						SoundManager.PlaySFX(SoundManager.LoadFromGroup("Goal"));
 						pauseScript.FinishedRun ();
 						goal = true;
 						goalMove = true;
@@ -1230,14 +1230,14 @@ public class PhysicsTEST : MonoBehaviour {
 		if (shoutTimer > shoutTimerE) {
 			playerShout = true;
 			shoutTimer = 0;
-			SoundManager.PlaySFX(SoundManager.LoadFromGroup("AirFlyCry"), false, 0f, float.MaxValue, float.MaxValue, default(UnityEngine.Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+			SoundManager.PlaySFX(SoundManager.LoadFromGroup("AirFlyCry"));
 			this.CancelInvoke ("CharacterShoutingInAir");
 
 		}
 	}
 
 	void StartShout(){
-		SoundManager.PlaySFX(SoundManager.LoadFromGroup("PlayerStartCry"), false, 0f, float.MaxValue, float.MaxValue, default(UnityEngine.Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+		SoundManager.PlaySFX(SoundManager.LoadFromGroup("PlayerStartCry"));
 	}
 
 	

@@ -13,7 +13,7 @@ public class PogoStickSound : MonoBehaviour {
 				// The 0.2 threshold stops resting contacts from retriggering the sound; magnitude
 				// is never negative, so Abs has no effect.
 				if (Mathf.Abs (this.GetComponent<Rigidbody2D> ().velocity.magnitude) > 0.2f) {
-					SoundManager.PlaySFX (SoundManager.LoadFromGroup ("DeadPogoToGround"), false, 0, float.MaxValue, float.MaxValue);
+					SoundManager.PlaySFX (SoundManager.LoadFromGroup ("DeadPogoToGround"));
 				}
 			}
 		}

@@ -1,21 +1,11 @@
 // Stand-in for the SoundManager plug-in: nothing is played; each call writes what it would play.
 using UnityEngine;
 
-public enum SoundDuckingSetting { DoNotDuck, OnlyDuckMusic, OnlyDuckSFX, DuckAll }
-
 public static class SoundManager
 {
 	static void Write(string what) { Debug.Log("Sound: " + what); }
 	public static string LoadFromGroup(string group) { return group; }
 	public static void PlaySFX(string clip) { Write("sfx " + clip); }
-	public static void PlaySFX(string clip, bool looping, float delay, float volume, float pitch)
-	{
-		Write("sfx " + clip);
-	}
-	public static void PlaySFX(string clip, bool looping, float delay, float volume, float pitch, Vector3 location, object runOnEndFunction, SoundDuckingSetting duckingSetting, float duckVolume, float duckPitch)
-	{
-		Write("sfx " + clip);
-	}
 	public static void PlaySFXLoop(AudioSource source, string clip, bool tillDestroy) { Write("sfx loop " + clip); }
 	public static void PlayConnection(string connection, bool immediately, float delay) { Write("music " + connection); }
 	public static void StopSFX() { Write("stop sfx"); }
