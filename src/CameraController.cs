@@ -149,7 +149,7 @@ public class CameraController : MonoBehaviour
         //Along the y-axis
         if (playerScript.CamFollow.position.y - player.transform.position.y > -4 && playerScript.CamFollow.position.y - player.transform.position.y < 4)
         {
-            targetY = Mathf.SmoothDamp(targetY, playerScript.CamFollow.position.y, ref velocityY, 0.2f); ;
+            targetY = Mathf.SmoothDamp(targetY, playerScript.CamFollow.position.y, ref velocityY, 0.2f);
             oldPlatformY = targetY;
             ChangeCameraOffset(cameraOffsetX, maxCameraOffSetY);
         }

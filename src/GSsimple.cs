@@ -786,7 +786,6 @@ public class GSsimple : MonoBehaviour
         Debug.LogWarning("Player level: " + expLvl + " | exp: " + exp);
 		expLvl = 1;
 		tempExp = exp;
-        expLvl = 1;
         int milestone = expMilestones[expLvl - 1];
         int i = expLvl - 1;
         while(tempExp >= milestone && i < expMilestones.Length - 1)
@@ -975,7 +974,7 @@ public class GSsimple : MonoBehaviour
                      {
                          Debug.Log("Handeled Virtualgoods" + _todo + " " + _good + " : " + _amount);
                          Debug.LogWarning("Request update by VirtualGoods()");
-                         JSONNode response_node = JSONNode.Parse(response.ScriptData.JSON.Substring(9, response.ScriptData.JSON.ToString().Length - 10));
+                         JSONNode response_node = JSONNode.Parse(response.ScriptData.JSON.Substring(9, response.ScriptData.JSON.Length - 10));
 
                          if (response_node["pogoTicket"].Value != string.Empty)
                          {
@@ -1019,7 +1018,7 @@ public class GSsimple : MonoBehaviour
                     {
                         nextUpdate = DateTime.Now.AddSeconds(-DateTime.Now.Second + 2).AddMinutes(4); 
                     }
-                    JSONNode response_node = JSONNode.Parse(response.ScriptData.JSON.Substring(9, response.ScriptData.JSON.ToString().Length - 10));
+                    JSONNode response_node = JSONNode.Parse(response.ScriptData.JSON.Substring(9, response.ScriptData.JSON.Length - 10));
 
                     if (response_node["pogoTicket"].Value != string.Empty)
                     {

@@ -442,7 +442,7 @@ public class PhysicsTEST : MonoBehaviour {
 	/// curve. The ground correction only adds when it points the same way as the horizontal
 	/// velocity, so slopes can speed a jump up but never reverse it.
 	/// </summary>
-	UnityEngine.Vector2 TarVel (float playerAngle, float groundAngle, float normalX)
+	Vector2 TarVel (float playerAngle, float groundAngle, float normalX)
 	{
 		var correction = groundAngle*0.011111f;
 
@@ -685,9 +685,6 @@ public class PhysicsTEST : MonoBehaviour {
 		Vector2 targetVelocity2 = TarVel (hitAngle, groundAngleDif, normal.x);
 		Debug.Log ("BOUNCE- newVelocity: " + targetVelocity);
 
-		// hitAngle is not read again after this assignment.
-		hitAngle = angleDifference;
-
 		// Momentum pushes the new x velocity toward the previous one when they differ, unless the
 		// previous speed lies within deadZone on that side.
 		if (targetVelocity2.x < currentSpeed.x && currentSpeed.x > -deadZone) {
@@ -797,9 +794,7 @@ public class PhysicsTEST : MonoBehaviour {
 	/// </summary>
 	public float Pump2()
 	{	
-		float mod = 0; 
-		mod = pumpCurve.Evaluate(rotationAmount / 360);
-		return mod;
+		return pumpCurve.Evaluate(rotationAmount / 360);
 	}
 
 	/// <summary>
@@ -818,7 +813,7 @@ public class PhysicsTEST : MonoBehaviour {
 			mod = 0;
 		}
 		mod = relVel * mod;
-		return mod * 1f;
+		return mod;
 	}
 
 	/// <summary>
@@ -833,8 +828,7 @@ public class PhysicsTEST : MonoBehaviour {
 		}else if(currentSpeed.x < 0.01f && facingLeft == true || currentSpeed.x > -0.01f && facingLeft == false){
 			mod = mirrorCurveForward.Evaluate(groundAngle*0.011111f);
 		}
-		float modd = currentSpeed.x * -1 * mod;
-		return  modd;
+		return currentSpeed.x * -1 * mod;
 	}
 	
 	Rigidbody2D rig;

@@ -262,7 +262,7 @@ public class Player : MonoBehaviour
     void OnCollisionStay2D(Collision2D col)
     {
         
-		if (col.transform.tag == "Ground" || col.transform.tag == "FallingPlatform" || col.transform.tag == "OneSidePlatform" || col.transform.transform.tag == "Bounce")
+		if (col.transform.tag == "Ground" || col.transform.tag == "FallingPlatform" || col.transform.tag == "OneSidePlatform" || col.transform.tag == "Bounce")
 		{
 			// The looping audio plays only while the torso moves faster than 0.1 on either axis,
 			// so a resting body is silent.
@@ -282,7 +282,7 @@ public class Player : MonoBehaviour
 
     void OnCollisionExit2D(Collision2D col)
     {
-        if (col.transform.tag == "Ground" || col.transform.tag == "FallingPlatform" || col.transform.tag == "OneSidePlatform" || col.transform.transform.tag == "Bounce")
+        if (col.transform.tag == "Ground" || col.transform.tag == "FallingPlatform" || col.transform.tag == "OneSidePlatform" || col.transform.tag == "Bounce")
         {
             // Leaving a surface always stops the contact sound, whatever the speed.
             GetComponent<AudioSource>().enabled = false;
@@ -314,15 +314,13 @@ public class Player : MonoBehaviour
                     // Each part starts with the controller's velocity so the ragdoll keeps the
                     // player's momentum.
                     children[i].velocity = pC.gameObject.GetComponent<Rigidbody2D>().velocity;
-                    float xForce, yForce, rotF;
-
                     if (children[i].transform.name == "PogoBody" && torqueOn)
                     {
-                        children[i].AddTorque(rotF = UnityEngine.Random.Range(torquePogo.x, torquePogo.y));
+                        children[i].AddTorque(UnityEngine.Random.Range(torquePogo.x, torquePogo.y));
                     }
                     else if(torqueOn)
                     {
-                        children[i].AddTorque(rotF = UnityEngine.Random.Range(torquePlayer.x, torquePlayer.y));
+                        children[i].AddTorque(UnityEngine.Random.Range(torquePlayer.x, torquePlayer.y));
                     }
 
 
@@ -330,11 +328,11 @@ public class Player : MonoBehaviour
                     {
                         // The same range gives both x and y, so addforcePogo (-5, 5) can push up
                         // to 5 in either direction on each axis.
-                        children[i].AddForce(new Vector2(xForce = UnityEngine.Random.Range(addforcePogo.x, addforcePogo.y), yForce = UnityEngine.Random.Range(addforcePogo.x, addforcePogo.y)));
+                        children[i].AddForce(new Vector2(UnityEngine.Random.Range(addforcePogo.x, addforcePogo.y), UnityEngine.Random.Range(addforcePogo.x, addforcePogo.y)));
                     }
                     else if (addforceOn)
                     {
-                        children[i].AddForce(new Vector2(xForce = UnityEngine.Random.Range(addforcePlayer.x, addforcePlayer.y), yForce = UnityEngine.Random.Range(addforcePlayer.x, addforcePlayer.y)));
+                        children[i].AddForce(new Vector2(UnityEngine.Random.Range(addforcePlayer.x, addforcePlayer.y), UnityEngine.Random.Range(addforcePlayer.x, addforcePlayer.y)));
                     }
 
                     	

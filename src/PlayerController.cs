@@ -738,21 +738,16 @@ public class PlayerController : MonoBehaviour
 			angleDif = bounceUp;
 		}
 		
-		float tarVel = 0;
-		tarVel = angleDif/bounceUp;
-		
-		return tarVel;
+		return angleDif/bounceUp;
 	}
 	
 	// determines the new speed
 	public float DetermineNewVelocity (Vector2 angle)
 	{
 		
-		float newVel = 0;
-		
 		// angle is a raycast normal, unit length when something was hit. For example, curSpeed 5
 		// and tarVel 0.5 give 5.5, which is then raised to minVel.
-		newVel = (curSpeed * angle.magnitude) + tarVel;
+		float newVel = (curSpeed * angle.magnitude) + tarVel;
 		
 		if (newVel > maxVel)
 		{
@@ -1102,7 +1097,6 @@ public class PlayerController : MonoBehaviour
 	//values
 	private void getValues(GameObject g)
 	{
-		BouncePlatform b = g.transform.GetComponent<BouncePlatform>();
 		bounce = true;
 	}
 	

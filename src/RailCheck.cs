@@ -102,7 +102,6 @@ public class RailCheck : MonoBehaviour
             {
                 canMove = false;
                 rig.isKinematic = true;
-                Quaternion tmpRot = transform.rotation;
                 Quaternion tmpRot2 = playerC.transform.rotation;
                 // Rotation that aligns this probe's up axis with the rail normal, so the player
                 // follows the slope.
@@ -219,7 +218,7 @@ public class RailCheck : MonoBehaviour
         {
             RaycastHit2D hit = Physics2D.Raycast(transform.position, -transform.up, groundCheckHeight, 3);
 
-            float angleBetween = Vector2.Angle((Vector2)hit.normal, playerC.transform.up);
+            float angleBetween = Vector2.Angle(hit.normal, playerC.transform.up);
             // Landing with the player tilted more than maxAngle from the rail normal counts as a
             // failed landing instead of a grind.
             if (angleBetween < maxAngle)

@@ -70,7 +70,6 @@ public class RailTEST : MonoBehaviour
             {
                 canMove = false;
                 rig.isKinematic = true;
-                Quaternion tmpRot = transform.rotation;
                 Quaternion tmpRot2 = playerC.transform.rotation;
                 Quaternion tmpRot3 = Quaternion.FromToRotation(transform.up, hit.normal) * transform.rotation;
 
