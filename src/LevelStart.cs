@@ -21,12 +21,12 @@ public class LevelStart : MonoBehaviour {
     Rigidbody2D rig;
     public Vector2 boxForce;
 
-    CameraController c;
+    CameraController cameraScript;
 
     bool firstTime = true;
 	// Use this for initialization
 	void Start () {
-        c = Camera.main.GetComponent<CameraController>();
+        cameraScript = Camera.main.GetComponent<CameraController>();
         charBox = GameObject.Find("CharacterBox").GetComponent<Animator>();
         crate = GameObject.Find("crate");
         crateAnim = crate.GetComponent<Animator>();
@@ -55,7 +55,7 @@ public class LevelStart : MonoBehaviour {
             StopCoroutine("randomAnimTimer");
             crateAnim.enabled = false;
             StartCoroutine("crateTimer");
-            c.Invoke("MoveWithBox", 0.1f);
+            cameraScript.Invoke("MoveWithBox", 0.1f);
     }
         
 

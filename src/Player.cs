@@ -8,7 +8,7 @@ using System;
 public class Player : MonoBehaviour
 {
 	public AngleIndicator aniEff;
-    PhysicsTEST pC;
+    PhysicsTEST playerScript;
     GameObject pB;
     public float colDifE;
     /// <summary>
@@ -47,7 +47,7 @@ public class Player : MonoBehaviour
 
     void Start()
     {
-        pC = GameObject.Find("PlayerControllerTEST").GetComponent<PhysicsTEST>() ;
+        playerScript = GameObject.Find("PlayerControllerTEST").GetComponent<PhysicsTEST>() ;
 
         colDif = colDifE;
 
@@ -228,7 +228,7 @@ public class Player : MonoBehaviour
     void OnCollisionEnter2D(Collision2D col)
     {
         // After the goal is reached, collisions no longer fail the run.
-        if (!pC.Goal)
+        if (!playerScript.Goal)
         {
             if (col.transform.tag != "OneSidePlatform")
             {
@@ -236,7 +236,7 @@ public class Player : MonoBehaviour
                 ContactPoint2D a = col.contacts[0];
                 aniEff.Hit(a.point);
                 Debug.Log(col.transform.name);
-                pC.Fail("Hit");
+                playerScript.Fail("Hit");
                 //play sound crying hit ground
                 SoundManager.PlaySFX(SoundManager.LoadFromGroup("CharacterHitsGround"));
                 SoundManager.PlaySFX(SoundManager.LoadFromGroup("CharacterPain"));
@@ -250,7 +250,7 @@ public class Player : MonoBehaviour
                 if (transform.position.y - col.transform.position.y > colDif)
                 {
                     Debug.Log(col.transform.name);
-                    pC.Fail("Hit");
+                    playerScript.Fail("Hit");
                     SoundManager.PlaySFX(SoundManager.LoadFromGroup("CharacterHitsGround"));
                     SoundManager.PlaySFX(SoundManager.LoadFromGroup("CharacterPain"));
                     Invoke("CharacterCrying", 2f);
@@ -313,7 +313,7 @@ public class Player : MonoBehaviour
                     children[i].GetComponent<PolygonCollider2D>().enabled = true;
                     // Each part starts with the controller's velocity so the ragdoll keeps the
                     // player's momentum.
-                    children[i].velocity = pC.gameObject.GetComponent<Rigidbody2D>().velocity;
+                    children[i].velocity = playerScript.gameObject.GetComponent<Rigidbody2D>().velocity;
                     if (children[i].transform.name == "PogoBody" && torqueOn)
                     {
                         children[i].AddTorque(UnityEngine.Random.Range(torquePogo.x, torquePogo.y));
@@ -354,7 +354,7 @@ public class Player : MonoBehaviour
                 // controller again.
                 if (gameObject.transform.parent == null)
                 {
-                    gameObject.transform.parent = pC.gameObject.transform;
+                    gameObject.transform.parent = playerScript.gameObject.transform;
                 }
 
 				// Poses are restored before the rigidbodies are made kinematic again.

@@ -102,12 +102,12 @@ public class RailCheck : MonoBehaviour
             {
                 canMove = false;
                 rig.isKinematic = true;
-                Quaternion tmpRot2 = playerC.transform.rotation;
+                Quaternion playerRotation = playerC.transform.rotation;
                 // Rotation that aligns this probe's up axis with the rail normal, so the player
                 // follows the slope.
-                Quaternion tmpRot3 = Quaternion.FromToRotation(transform.up, hit.normal) * transform.rotation;
+                Quaternion railRotation = Quaternion.FromToRotation(transform.up, hit.normal) * transform.rotation;
 
-                transform.rotation = tmpRot3;
+                transform.rotation = railRotation;
                 if (Input.GetKey(KeyCode.LeftArrow))
                 {
 
@@ -118,7 +118,7 @@ public class RailCheck : MonoBehaviour
                 }
                 // railSmooth is used as the Slerp fraction here, so values near 1 snap to the
                 // slope and values near 0 lag behind it.
-                playerC.transform.rotation = Quaternion.Slerp(tmpRot2, transform.rotation * handleRotatation, railSmooth);
+                playerC.transform.rotation = Quaternion.Slerp(playerRotation, transform.rotation * handleRotatation, railSmooth);
 
                 // GROUND SNAP
                 transform.position = hit.point + hit.normal * offsetY;

@@ -55,10 +55,10 @@ public class RailTEST : MonoBehaviour
 
     void checkHit()
     {
-        Vector2 transad = new Vector2(transform.position.x, transform.position.y);
-        Debug.DrawRay(transad, -transform.up * groundCheckHeight, Color.green);
+        Vector2 probePosition = new Vector2(transform.position.x, transform.position.y);
+        Debug.DrawRay(probePosition, -transform.up * groundCheckHeight, Color.green);
 
-        RaycastHit2D hit = Physics2D.Raycast(transad, -transform.up, groundCheckHeight, 3);
+        RaycastHit2D hit = Physics2D.Raycast(probePosition, -transform.up, groundCheckHeight, 3);
 
         Debug.Log("Normal: "+hit.normal+", Point: "+hit.point);
         hitNormal = hit.normal.x;
@@ -70,12 +70,12 @@ public class RailTEST : MonoBehaviour
             {
                 canMove = false;
                 rig.isKinematic = true;
-                Quaternion tmpRot2 = playerC.transform.rotation;
-                Quaternion tmpRot3 = Quaternion.FromToRotation(transform.up, hit.normal) * transform.rotation;
+                Quaternion playerRotation = playerC.transform.rotation;
+                Quaternion railRotation = Quaternion.FromToRotation(transform.up, hit.normal) * transform.rotation;
 
                 playerC.transform.position = hit.point + hit.normal * offsetY;
-                transform.rotation = tmpRot3;
-                playerC.transform.rotation = Quaternion.Slerp(tmpRot2, tmpRot3, railSmooth);
+                transform.rotation = railRotation;
+                playerC.transform.rotation = Quaternion.Slerp(playerRotation, railRotation, railSmooth);
 
                 playerC.transform.Translate(hit.transform.right * railLerp() * Time.deltaTime);
             }

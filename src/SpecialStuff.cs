@@ -7,7 +7,7 @@ public class SpecialStuff : MonoBehaviour {
     private SpriteRenderer num;
 
     public Sprite[] sprite;
-    private PhysicsTEST pC;
+    private PhysicsTEST playerScript;
 
     public float flashTime;
     private GameObject[] glow;
@@ -23,7 +23,7 @@ public class SpecialStuff : MonoBehaviour {
         num = GetComponent<SpriteRenderer>();
         num.enabled = false;
         glow = GameObject.FindGameObjectsWithTag("Glow");
-        pC = GameObject.Find("PlayerControllerTEST").GetComponent<PhysicsTEST>();
+        playerScript = GameObject.Find("PlayerControllerTEST").GetComponent<PhysicsTEST>();
         if (numbersOn)
         {
             specialIndicatorFill.transform.parent.gameObject.SetActive(false);
@@ -33,7 +33,7 @@ public class SpecialStuff : MonoBehaviour {
     void Update()
     {
         // When numbers are shown, any remaining jump count turns the glow off.
-        if(pC.JumpCount > 0&&numbersOn && glows)
+        if(playerScript.JumpCount > 0&&numbersOn && glows)
         {
             glowMan(false);
         }
@@ -41,7 +41,7 @@ public class SpecialStuff : MonoBehaviour {
 
         // The fill is set every frame as JumpCount2 over 10, overriding the numOfJumps ratio set
         // in changeSpecialSprite.
-        specialIndicatorFill.fillAmount = pC.JumpCount2/10f;
+        specialIndicatorFill.fillAmount = playerScript.JumpCount2/10f;
         
     }
 
@@ -58,7 +58,7 @@ public class SpecialStuff : MonoBehaviour {
         }
         if(jumpCount2 <= 10 && jumpCount2 > 0&&!numbersOn)
         {
-            specialIndicatorFill.fillAmount = pC.JumpCount2 / numOfJumps;
+            specialIndicatorFill.fillAmount = playerScript.JumpCount2 / numOfJumps;
         }
 
         // Glow lights up once jumps run out or the charge reaches numOfJumps.

@@ -21,7 +21,7 @@ public class Tutorial : MonoBehaviour
 	public GameObject disableTurnLeft;
 	public float angle = 300;
 	
-	private CornerButtons cor;
+	private CornerButtons cornerButtonsScript;
 
 	// Use this for initialization
 	void Start ()
@@ -44,7 +44,7 @@ public class Tutorial : MonoBehaviour
 		}
 
 		// These objects are found by exact scene name.
-		cor = GameObject.Find ("GameGUICanvas").GetComponent<CornerButtons> ();
+		cornerButtonsScript = GameObject.Find ("GameGUICanvas").GetComponent<CornerButtons> ();
 		sb = GameObject.Find ("SmoothBlack").GetComponent<SmoothBlack> ();
 		box = GameObject.Find ("crate").GetComponent<boxCol> ();
 		player = GameObject.Find ("PlayerControllerTEST");
@@ -85,7 +85,7 @@ public class Tutorial : MonoBehaviour
 		}
 		
 		 // While sb.disabled is set, the right arrow is blanked and only the hold hint plays.
-		 if (cor.ButtonAttributes [1] == false) {
+		 if (cornerButtonsScript.ButtonAttributes [1] == false) {
 			if (sb.disabled == true) {
 				holdRight.GetComponent<Animator>().Play ("HoldAnim");
 				arrowRight.GetComponent<Animator>().Play ("Empty");
@@ -96,7 +96,7 @@ public class Tutorial : MonoBehaviour
 			}
 		}
 		
-		else if (cor.ButtonAttributes [1] == true) {
+		else if (cornerButtonsScript.ButtonAttributes [1] == true) {
 			if (sb.disabled == true) {
 				arrowRight.GetComponent<Animator>().Play ("Empty");
 				holdRight.GetComponent<Animator>().Play ("HoldAnim");
@@ -108,12 +108,12 @@ public class Tutorial : MonoBehaviour
 
 		}
 		
-		 if (cor.ButtonAttributes [0] == false) {
+		 if (cornerButtonsScript.ButtonAttributes [0] == false) {
 			arrowLeft.GetComponent<Animator>().Play ("LeftRotate anim");
 			holdLeft.GetComponent<Animator>().Play ("HoldAnim");
 		}
 		
-		else if (cor.ButtonAttributes [0] == true) {
+		else if (cornerButtonsScript.ButtonAttributes [0] == true) {
 			arrowLeft.GetComponent<Animator>().Play ("Empty");
 			holdLeft.GetComponent<Animator>().Play ("Empty");
 			}
@@ -145,9 +145,9 @@ public class Tutorial : MonoBehaviour
 		sb.tutorial = true;
 		sb.gameObject.SetActive (true);
 		sb.RunLerpBlackAlphaFalse ();
-		// The coroutine is started by name, so renaming t breaks this at runtime. After 0.6 s it
-		// sets sb.disabled2.
-		StartCoroutine("t");
+		// The coroutine is started by name, so renaming disabled2Timer breaks this at runtime.
+		// After 0.6 s it sets sb.disabled2.
+		StartCoroutine("disabled2Timer");
 	}
 
 	public void stopped()
@@ -189,7 +189,7 @@ public class Tutorial : MonoBehaviour
 		}
 	}
 	
-	IEnumerator t(){
+	IEnumerator disabled2Timer(){
 		yield return new WaitForSeconds(.6f);
 		sb.disabled2 = true;}
 
@@ -201,7 +201,7 @@ public class Tutorial : MonoBehaviour
 		disableTurnLeft.SetActive(true);
 		arrowLeft.SetActive (false);
 		holdLeft.SetActive (false);
-		cor.ButtonAttributes [0] = false;
+		cornerButtonsScript.ButtonAttributes [0] = false;
 		enabled = false;
 		
 		}

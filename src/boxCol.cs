@@ -10,7 +10,7 @@ public class boxCol : MonoBehaviour
 	private GameObject playerC;
 	private Rigidbody2D[] children;
 	public float dTime;
-	private CameraController c;
+	private CameraController cameraScript;
 	public Vector2 startForce;
 	public float playerRot;
 	public bool splode;
@@ -19,7 +19,7 @@ public class boxCol : MonoBehaviour
 	void Start ()
 	{
 		playerC = GameObject.Find ("PlayerControllerTEST");
-		c = Camera.main.GetComponent<CameraController> ();
+		cameraScript = Camera.main.GetComponent<CameraController> ();
 		explosion.SetActive (false);
 
 		children = this.gameObject.GetComponentsInChildren<Rigidbody2D>();
@@ -66,8 +66,8 @@ public class boxCol : MonoBehaviour
 			playerC.transform.position = new Vector3 (this.gameObject.transform.position.x, this.gameObject.transform.position.y + 0.2f,0); 
 			playerC.GetComponent<PhysicsTEST>().startForce(startForce);
 			// The camera switches from following the box to following the player.
-			c.CancelInvoke("MoveWithBox");
-			c.Invoke("MoveWithPlayer",0f);
+			cameraScript.CancelInvoke("MoveWithBox");
+			cameraScript.Invoke("MoveWithPlayer",0f);
 			// Tutorial polls splode. It stays readable for dTime seconds, until the crate and its
 			// child pieces are destroyed.
 			splode = true;
