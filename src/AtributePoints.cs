@@ -92,15 +92,6 @@ public class AtributePoints : MonoBehaviour
 
     public void CheckPoints(int howMuchPoints)
     {
-        for (int i = 0; i < 9; i++)
-        {
-        }
-            for (int i = 0; i < howMuchPoints; i++)
-        {
-        }
-
-        
-
         MaxPointsText.GetComponent<Text>().text = "/" + howMuchPoints.ToString();
 
         //haetaan maxUsableAttributePoints
@@ -176,20 +167,6 @@ public class AtributePoints : MonoBehaviour
     public void UpdatePointsToPanel ()
     {
         currentPointsText.GetComponent<Text>().text = (savedUsedAttributePoints + usedAttributePoints).ToString();
-
-        for (int i = 0; i < 9; i++)
-        {
-        }
-
-        for (int i = 0; i < (savedUsedAttributePoints + usedAttributePoints); i++)
-        {
-        }
-
-        for (int i = 8; i >= (savedUsedAttributePoints + usedAttributePoints); i--)
-        {
-        }
-
-
     }
 
     public void SavePoints()
