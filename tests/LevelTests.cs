@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1 to 16: level 1, reached from the map as a player does.
+// Level 1, reached from the map as a player does.
 public class LevelTests
 {
 	// In level 1 with the tutorial off, after the player's first landing.

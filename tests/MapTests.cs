@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 17 to 27: the map, the account and the backend.
+// The map, the account and the backend.
 public class MapTests
 {
 	static GSsimple GS { get { return GSsimple.instance; } }

@@ -4,7 +4,7 @@ using GameSparks.Api.Responses;
 using GameSparks.Core;
 using Xunit;
 
-// Job 27: the generated requests send their fields and their typed replies read the entries back.
+// The generated requests send their fields and their typed replies read the entries back.
 public class TypedRequestTests
 {
 	[Fact]
