@@ -14,9 +14,6 @@ namespace GameSparks.Api.Requests{
 			request.AddString("leaderboardShortCode", "lb_expc");
 		}
 
-		/// <summary>
-		/// Unlike the event requests, this passes the raw GSObject on without an as GSData cast.
-		/// </summary>
 		protected override GSTypedResponse BuildResponse(GSObject response)
 		{
 			return new LeaderboardDataResponse_lb_expc(response);

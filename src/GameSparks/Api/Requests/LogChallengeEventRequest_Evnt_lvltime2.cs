@@ -17,7 +17,7 @@ namespace GameSparks.Api.Requests{
 
 		protected override GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogChallengeEventResponse(response as GSData);
+			return new LogChallengeEventResponse(response);
 		}
 	
 		public LogChallengeEventRequest_Evnt_lvltime2 SetChallengeInstanceId(string challengeInstanceId)

@@ -20,7 +20,7 @@ namespace GameSparks.Api.Requests{
 		/// </summary>
 		protected override GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogChallengeEventResponse(response as GSData);
+			return new LogChallengeEventResponse(response);
 		}
 	
 		public LogChallengeEventRequest_Evnt_unlocklvl SetChallengeInstanceId(string challengeInstanceId)

@@ -19,7 +19,7 @@ namespace GameSparks.Api.Requests{
 		/// </summary>
 		protected override GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogEventResponse(response as GSData);
+			return new LogEventResponse(response);
 		}
 	
 		public LogEventRequest_Evnt_lvltime3 Set_Evnt_lvltime3_time(long value)

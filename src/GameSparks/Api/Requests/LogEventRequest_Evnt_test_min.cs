@@ -15,7 +15,7 @@ namespace GameSparks.Api.Requests{
 
 		protected override GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogEventResponse(response as GSData);
+			return new LogEventResponse(response);
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace GameSparks.Api.Requests{
 
 		protected override GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogEventResponse(response as GSData);
+			return new LogEventResponse(response);
 		}
 	
 		public LogEventRequest_Evnt_totalexp Set_Evnt_totalexp_amount(long value)
