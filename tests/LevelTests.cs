@@ -138,7 +138,7 @@ public class LevelTests
 		Assert.True(p.Get<Animator>("Head").GetBool("hurt"));
 		Assert.True(p.Logged("GAProgressionStatusFail World: 1 Level: 1 Hit score 0"));
 		Assert.True(p.Find("HitEffect(Clone)").activeSelf);
-		Assert.All(p.Find("Player").GetComponentsInChildren<Rigidbody2D>(), b => Assert.InRange(b.angularVelocity, -200 * 0.02f, 200 * 0.02f));
+		Assert.All(p.Find("Player").GetComponentsInChildren<Rigidbody2D>(), b => Assert.InRange(b.angularVelocity, -200 * Time.fixedDeltaTime, 200 * Time.fixedDeltaTime));
 		p.Do("wait 2");
 		Assert.True(p.Find("DeathBlast").activeSelf);
 		p.Do("wait 2");
