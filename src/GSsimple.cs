@@ -1162,7 +1162,7 @@ public class GSsimple : MonoBehaviour
     {
         Debug.LogWarning("next is GCM");
 
-        string[] n = { "YOUR_GCM_SENDER_ID" };
+        string[] senderIds = { "YOUR_GCM_SENDER_ID" };
         if (GCM.IsRegistered()) //to prevent having to get a new token on each Unity start-up
         {
             if (!GCM.IsRegisteredOnServer())
@@ -1172,7 +1172,7 @@ public class GSsimple : MonoBehaviour
         }
         else
         {
-            GCM.Register(n);
+            GCM.Register(senderIds);
             GCM.SetRegisteredOnServer(true);
         }
 
